@@ -10,14 +10,14 @@ public class AdMobTool {
 	/// the full version.
 	/// </summary>
 	public static void LoadInterstatialIfAllows() {
-		if (!interstitialLoaded && !App.FastCheckFullVersion ()) {
+		if (!interstitialLoaded && !InAppManager.FastCheckFullVersion ()) {
 			interstitialLoaded = true;
 			AdmobAd.Instance().LoadInterstitialAd(true);
 		}
 	}
 
 	public static void ShowInterstatialIfAllows() {
-		if (!interstitialShowed && !App.FastCheckFullVersion ()) {
+		if (!interstitialShowed && !InAppManager.FastCheckFullVersion ()) {
 			interstitialShowed = true;
 			AdmobAd.Instance().ShowInterstitialAd();
 		}

@@ -121,8 +121,8 @@ public class AnswerBox : MonoBehaviour {
 		App.app.GetComponent<AudioSource>().PlayOneShot (App.app.ralvono.sounds.correctMatch);
 		// The bonus is scaled by the timer's percentyl() result, and each correct match adds 10 to
 		// the timer.
-		App.app.points.SetValueToAdd (ab.bonusPoints * App.app.timer.percentyl());
-		App.app.timer.SetValueToAdd (10);
+		App.app.points.SetValueToAdd (ab.bonusPoints * App.app.timer.percentyl(), false);
+		App.app.timer.SetValueToAdd (10, false);
 		App.app.sage.CheckRoundState ();
 	}
 

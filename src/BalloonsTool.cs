@@ -13,7 +13,7 @@ public class BalloonsTool {
 	internal static void StartBalloons(BalloonsParams bp2, Vector3 dir, Emitter emitter) {
         emitter.ClearAndStop();
         emitter.eventOnBackAll = ballonsEndEvent;
-        int num = !App.FastCheckFullVersion () ? bp2.balloonsCount : bp2.balloonsCount + 8;
+        int num = !InAppManager.FastCheckFullVersion () ? bp2.balloonsCount : bp2.balloonsCount + 8;
 		for (int i = 0; i < num; i++) {
             ThrowBalloonsSprites(emitter.GetOneWithRandomSprite(), dir);
         }

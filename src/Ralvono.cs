@@ -71,6 +71,7 @@ public class RalvonoSounds
 	public AudioClip correctAnswer;
 	public AudioClip incorrectAnswer;
 	public AudioClip click;
+	public AudioClip[] balloonsPopsFx;
 	
 	public RalvonoSounds()
 	{

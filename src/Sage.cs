@@ -83,7 +83,7 @@ using System.Collections.Generic;
       public static int UnansweredAnswerBoxes(){
         int notAnsweredBox=0;
         foreach(AnswerBox answerBox in UnityEngine.Object.FindObjectsOfType<AnswerBox>()){
-          if(answerBox.state==AnswerBox.State.Unanswered){
+          if(answerBox.state==AnswerBox.State.waitForAnswer){
             notAnsweredBox++;
           }
         }
@@ -203,7 +203,7 @@ using System.Collections.Generic;
       public virtual void OnEmitterMessage(Emitter emitter){
         // The end of the balloon show is the point for an interstitial ad and then the move to the
         // next level.
-        if(BalloonsParams.ballonsEndEvent.Equals(emitter.eventOnBackAll)){                    
+        if(BalloonsTool.ballonsEndEvent.Equals(emitter.eventOnBackAll)){                    
           AdsTool.ShowInterstatialIfAllows();
           StartLevelSwitchingDirectly();
           return;
@@ -221,6 +221,10 @@ using System.Collections.Generic;
       }
 
       public virtual void AfterBonusCollected(Bonus b){        
+      }
+
+      public virtual void OnNegativeBonusEnter(Bonus b){
+        GameOver();
       }
       
       public virtual void ActivateSage () { 

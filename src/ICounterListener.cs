@@ -1,0 +1,3 @@
+public interface ICounterListener {
+	void OnDataChange(Counter counter);
+}
