@@ -67,9 +67,11 @@ public static class Program {
 		}
 	}
 
-	/// <summary>The screen point of the named active object.</summary>
+	/// <summary>The screen point of the named active object; NAME@N is the N-th active one of that name.</summary>
 	static Vector3 Point(string name) {
-		GameObject go = GameObject.Find(name);
+		string[] n = name.Split('@');
+		GameObject go = n.Length < 2 ? GameObject.Find(name) : EngineHost.Roots.SelectMany(r => r.GetComponentsInChildren<Transform>())
+			.Select(t => t.gameObject).Where(g => g.name == n[0]).ElementAtOrDefault(int.Parse(n[1]) - 1);
 		if (go == null) {
 			throw new ArgumentException("no active object named " + name);
 		}

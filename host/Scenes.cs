@@ -9,6 +9,18 @@ public static partial class Scenes {
 	/// <summary>A builder a game, by the name given to the host.</summary>
 	public static readonly Dictionary<string, Action> Builders = new Dictionary<string, Action> {
 		{"match", BuildMatch},
+		{"blocks", BuildBlocks},
+		{"hungryball", BuildHungryBall},
+		{"maze", BuildMaze},
+		{"riddler", BuildRiddler},
+		{"add", BuildAdd},
+		{"multiplication", BuildMultiplication},
+		{"readclock", BuildReadClock},
+		{"lessons", BuildLessons},
+		{"wordsearch", BuildWordSearch},
+		{"gedi", BuildGedi},
+		{"gediLevelsEntrances", BuildGediLevelsEntrances},
+		{"gediTitle", BuildGediTitle},
 	};
 
 	/// <summary>The second word given to the host, for builders that take one.</summary>
@@ -17,6 +29,7 @@ public static partial class Scenes {
 	/// <summary>Builds the named game's scene and runs its first frame.</summary>
 	public static void Start(string game, string arg = null) {
 		Arg = arg;
+		EngineHost.Reset();
 		EngineHost.SceneBuilder = name => {
 			Action build;
 			if (!Builders.TryGetValue(name, out build)) {

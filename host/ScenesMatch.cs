@@ -14,6 +14,11 @@ public static partial class Scenes {
 		icon.AddComponent<Touchable>();
 		icon.AddComponent<MatchIcon>();
 		MakeEmitter("iconEmitter", GameObject.Find("emitters"), icon, "screenPlay", Sprites("animal", 12), Sprites("toy", 12));
+		Make("timerLine", play, 0, 390).AddComponent<TimerLine>().horizontal = true;
+		Sprited(Make("ghost", play, 300, -350), "ghost").gameObject.AddComponent<FxGhost>().remainingTime = 3;
+		FxSlowMotion slow = Sprited(Make("slowMotion", play, -300, -350), "comet").gameObject.AddComponent<FxSlowMotion>();
+		slow.fxTime = 1;
+		slow.audioClip = Clip("whoosh");
 		FinishApp(sage);
 	}
 }

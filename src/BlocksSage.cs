@@ -311,7 +311,7 @@ public class BlocksSage : Sage
                 minDistance = mag; minBlock = block;
             }
         }
-        if (minBlock != null) { Debug.Log("nie znalazl, a minDistance: " + minDistance + " droppedLocal " + droppedBlock.transform.localPosition); }
+        if (minBlock == null) { Debug.Log("nie znalazl, a minDistance: " + minDistance + " droppedLocal " + droppedBlock.transform.localPosition); }
 
         return minBlock; 
     }

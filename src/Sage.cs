@@ -437,7 +437,8 @@ using System.Collections.Generic;
 
     /// <summary>
     /// Points and time are queued rather than added at once; the firework reads the bonus sprite
-    /// before it is destroyed, and the round check comes last so the bonus counts.
+    /// before it goes back to its emitter (or is destroyed), which comes before the sage's
+    /// AfterBonusCollected and the round check so the bonus counts.
     /// </summary>
     public void OnPositiveBonusMeet(Bonus b){      
       b.gameObject.SetActive(false);
@@ -447,8 +448,13 @@ using System.Collections.Generic;
       if(App.app.sage.balloonsParams){
         App.app.sage.balloonsParams.FireworkFromSprite(b.gameObject,1,5);
       }
+      EmittedGo emitted=b.GetComponent<EmittedGo>();
+      if(emitted!=null){
+        emitted.BackToEmitter();
+      }else{
+        Go.DestroyGameObject(b.gameObject);
+      }
       App.app.sage.AfterBonusCollected(b);      
-      Go.DestroyGameObject(b.gameObject);
       App.app.sage.CheckRoundState();      
     }
 

@@ -7,8 +7,8 @@ public class SageWordSearch : Sage {
 	 
 	public override void CreateSageGameObjects(){
 		base.CreateSageGameObjects();
-		// The base creates the box list, and this replaces its first entry with a 600x800 board.
-		boxes[0] = SageGo.BoxForRound("box1", new Vector3(0, 0, 0), new Vector3(600, 800, 1));
+		// The base creates an empty box list, and this adds a 600x800 board as its first entry.
+		boxes.Add(SageGo.BoxForRound("box1", new Vector3(0, 0, 0), new Vector3(600, 800, 1)));
   	}
 	
 	public override bool LevelSuccessed(){

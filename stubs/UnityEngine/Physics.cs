@@ -93,10 +93,26 @@ namespace UnityEngine {
       var cols = Physics2D.Live<Collider>().Where(c => c.enabled).ToList();
       contacts = Contacts(Physics2D.Live<Rigidbody>().Select(r => r.gameObject), cols, (a, b) => a.bounds.Intersects(b.bounds), contacts,
         (a, b) => { EngineHost.Send(a.gameObject, "OnCollisionEnter", new Collision(b)); EngineHost.Send(b.gameObject, "OnCollisionEnter", new Collision(a)); });
+      foreach (var rb in Physics2D.Live<Rigidbody>().ToList()) PushOut(rb);
 
       var cols2 = Physics2D.Live<Collider2D>().Where(c => c.enabled).ToList();
       triggers = Contacts(Physics2D.Live<Rigidbody2D>().Select(r => r.gameObject), cols2, (a, b) => (a.isTrigger || b.isTrigger) && Physics2D.Overlap(a.bounds, b.bounds), triggers,
         (a, b) => { EngineHost.Send(a.gameObject, "OnTriggerEnter2D", b); EngineHost.Send(b.gameObject, "OnTriggerEnter2D", a); });
+    }
+
+    /// <summary>A body does not stay inside a static collider (one without a Rigidbody): it is pushed back out (against its velocity) along the axis of least overlap.</summary>
+    static void PushOut(Rigidbody rb) {
+      var tree = new HashSet<GameObject>(rb.gameObject.Tree());
+      var cols = Physics2D.Live<Collider>().Where(c => c.enabled).ToList();
+      foreach (var a in cols.Where(c => tree.Contains(c.gameObject)))
+        foreach (var b in cols.Where(c => !tree.Contains(c.gameObject) && c.GetComponent<Rigidbody>() == null)) {
+          Bounds p = a.bounds, q = b.bounds;
+          if (!p.Intersects(q)) continue;
+          Vector3 v = rb.velocity;
+          float dx = (v.x != 0 ? v.x > 0 : p.center.x < q.center.x) ? q.min.x - p.max.x : q.max.x - p.min.x;
+          float dy = (v.y != 0 ? v.y > 0 : p.center.y < q.center.y) ? q.min.y - p.max.y : q.max.y - p.min.y;
+          rb.transform.position += Math.Abs(dx) < Math.Abs(dy) ? new Vector3(dx, 0, 0) : new Vector3(0, dy, 0);
+        }
     }
 
     /// <summary>Pairs (a collider of a body's tree, a collider outside it) that touch; enter is called for pairs not in old.</summary>

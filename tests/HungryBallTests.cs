@@ -1,0 +1,120 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class HungryBallTests {
+
+	static HungryBallSage Sage { get { return (HungryBallSage)App.app.sage; } }
+	static GameObject Ball { get { return Sage.hero.gameObject; } }
+	static Vector3 Velocity { get { return Ball.GetComponent<Rigidbody>().velocity; } }
+
+	static void Until(System.Func<bool> done) {
+		for (int i = 0; i < 600 && !done(); i++) Program.Run(Program.FrameTime);
+	}
+
+	/// <summary>Waits for the emitter's next item and puts it 100 below the ball (null: it showed up on the ball).</summary>
+	static GameObject BelowBall(Emitter e) {
+		Until(() => e.lives.Count > 0 || App.app.state != App.State.GameInProgress);
+		if (e.lives.Count == 0) return null;
+		GameObject item = e.lives[0].gameObject;
+		item.transform.position = Ball.transform.position + Vector3.down * 100;
+		return item;
+	}
+
+	/// <summary>Of food, extra time and sack only the kept one shows, one at a time, so that no random item lies in the ball's way.</summary>
+	static void OnlyOneAtATime(string keep) {
+		SageEmitters e = Sage.sageEmitters;
+		foreach (Emitter x in new[] { e.food, e.extraTime, e.sack }) x.maxParticles = x.name == keep ? 1 : 0;
+	}
+
+	static void NewGameWithBallAtTop(int level, string keep) {
+		Scenes.Start("hungryball");
+		Program.Act("tap newGame");
+		if (level > 0) App.app.StartLevel(level);
+		OnlyOneAtATime(keep);
+		Program.Act("wait 1");
+		Program.Act("swipe ball up");
+		Program.Act("wait 1");
+	}
+
+	[Fact]
+	public void PlaysARoundEatingFoodUntilTheEndPoint() {
+		Scenes.Start("hungryball");
+		Program.Act("tap newGame");
+		OnlyOneAtATime("emitterFood");
+		Program.Act("wait 4");
+		Assert.Equal(new Vector3(0, -297, 0), Ball.transform.localPosition);
+		Assert.Equal(4, GameObject.Find("b0").GetComponentsInChildren<Wall>().Length);
+		Assert.NotEmpty(Sage.sageEmitters.food.lives);
+		foreach (EmittedGo food in Sage.sageEmitters.food.lives) {
+			Vector3 p = food.transform.localPosition;
+			Assert.True(Mathf.Abs(p.x) < 600 && Mathf.Abs(p.y) < 320, "food outside the arena at " + p);
+			food.transform.localPosition = new Vector3(300, p.y, p.z);
+		}
+
+		// A swipe launches the ball at 700; the wall stops it and holds it.
+		Program.Act("swipe ball up");
+		Program.Act("wait 1");
+		Assert.Equal(new Vector3(0, 297, 0), Ball.transform.localPosition);
+		Assert.Equal(Vector3.zero, Velocity);
+		Assert.Equal(0, Ball.GetComponent<Touchable>().maxSwipMagnitude);
+		Program.Act("swipe ball up");
+		Assert.Equal(297, Ball.transform.localPosition.y);
+
+		// Food that appears on the resting ball is eaten at once too.
+		for (int i = 0; i < 10 && !Sage.sageEmitters.food.stopped; i++) {
+			GameObject food = BelowBall(Sage.sageEmitters.food);
+			Program.Act("swipe ball down");
+			// Eaten: back in its emitter's pool, and the ball halts on it.
+			Assert.False(food.activeSelf);
+			Assert.Contains(food.GetComponent<EmittedGo>(), Sage.sageEmitters.food.pool);
+			Assert.Equal(Vector3.zero, Velocity);
+		}
+		Assert.Equal(4, Sage.sageEmitters.food.counts.roundBacked);
+		Assert.False(Sage.sageEmitters.endPoint.stopped);
+		if (BelowBall(Sage.sageEmitters.endPoint) != null) Program.Act("swipe ball down");
+		Assert.Equal(App.State.GameFxTransition, App.app.state);
+		Program.Act("swipe ball left");
+		Assert.Equal(Vector3.zero, Velocity);
+
+		Until(() => Sage.currentLevel == 1);
+		Assert.Equal(90, App.app.points.value);
+		Assert.Equal(App.State.GameInProgress, App.app.state);
+		Assert.Equal(new Vector3(0, -297, 0), Ball.transform.localPosition);
+	}
+
+	[Fact]
+	public void BombsAndFoodPerLevel() {
+		Scenes.Start("hungryball");
+		Program.Act("tap newGame");
+		int[] bombs = { 0, 1, 2, 3, 2, 2, 2, 3, 2 };
+		for (int level = 0; level < bombs.Length; level++) {
+			App.app.StartLevel(level);
+			Assert.Equal(bombs[level], Sage.sageEmitters.bomb.maxParticles);
+			Assert.Equal(4 + 2 * level, Sage.diamondsToEndPointEmit);
+			Assert.Equal((4 + 2 * level) / 10 + 1, Sage.sageEmitters.extraTime.stopAfterCollected);
+		}
+	}
+
+	[Fact]
+	public void ExtraTimeIsCollectedOnTheWayWithoutHalting() {
+		NewGameWithBallAtTop(0, "emitterExtraTime");
+		GameObject extra = BelowBall(Sage.sageEmitters.extraTime);
+		float time = App.app.timer.RealValue();
+		Program.Act("swipe ball down");
+		Assert.False(extra.activeSelf);
+		Assert.Contains(extra.GetComponent<EmittedGo>(), Sage.sageEmitters.extraTime.pool);
+		Assert.Equal(new Vector3(0, -700, 0), Velocity);
+		Assert.True(App.app.timer.RealValue() > time + 8, "timer " + time + " -> " + App.app.timer.RealValue());
+	}
+
+	[Fact]
+	public void ABombEndsTheGameAndStopsEveryEmitter() {
+		NewGameWithBallAtTop(2, null);
+		BelowBall(Sage.sageEmitters.bomb);
+		Program.Act("swipe ball down");
+		Assert.Equal(App.State.GameFailed, App.app.state);
+		SageEmitters e = Sage.sageEmitters;
+		Assert.All(new[] { e.food, e.bomb, e.endPoint, e.extraTime, e.sack, e.general }, x => Assert.True(x.stopped, x.name));
+	}
+}
