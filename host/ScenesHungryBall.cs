@@ -25,8 +25,8 @@ public static partial class Scenes {
 		sage.arenaWallPrefab = wall;
 
 		GameObject emitters = GameObject.Find("emitters");
-		// name, points, extra time, to collect, rate, start delay, on screen, life min, life max
 		// The inspector's references, as SageEmitters.FindGos finds them again each round.
+		// name, points, extra time, to collect, rate, start delay, on screen, life min, life max
 		SageEmitters se = sage.sageEmitters;
 		se.food = BonusEmitter(emitters, "Food", 10, 0, 1, 0.5f, 0.5f, 3, 0, 0);
 		se.bomb = BonusEmitter(emitters, "Bomb", -50, 0, 0, 0.25f, 2, 0, 10, 15);

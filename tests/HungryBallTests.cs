@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -12,9 +11,9 @@ public class HungryBallTests {
 		for (int i = 0; i < 600 && !done(); i++) Program.Run(Program.FrameTime);
 	}
 
-	/// <summary>Waits for the emitter's next item and puts it 100 below the ball (null: it showed up on the ball).</summary>
+	/// <summary>Waits for the emitter's next item and puts it 100 below the ball (null: none comes, e.g. the last showed up on the ball).</summary>
 	static GameObject BelowBall(Emitter e) {
-		Until(() => e.lives.Count > 0 || App.app.state != App.State.GameInProgress);
+		Until(() => e.lives.Count > 0 || e.stopped || App.app.state != App.State.GameInProgress);
 		if (e.lives.Count == 0) return null;
 		GameObject item = e.lives[0].gameObject;
 		item.transform.position = Ball.transform.position + Vector3.down * 100;
@@ -64,6 +63,7 @@ public class HungryBallTests {
 		// Food that appears on the resting ball is eaten at once too.
 		for (int i = 0; i < 10 && !Sage.sageEmitters.food.stopped; i++) {
 			GameObject food = BelowBall(Sage.sageEmitters.food);
+			if (food == null) break;
 			Program.Act("swipe ball down");
 			// Eaten: back in its emitter's pool, and the ball halts on it.
 			Assert.False(food.activeSelf);
@@ -99,6 +99,7 @@ public class HungryBallTests {
 	[Fact]
 	public void ExtraTimeIsCollectedOnTheWayWithoutHalting() {
 		NewGameWithBallAtTop(0, "emitterExtraTime");
+		Sage.sageEmitters.extraTime.stopAfterCollected = 0; // another comes if one shows up on the resting ball
 		GameObject extra = BelowBall(Sage.sageEmitters.extraTime);
 		float time = App.app.timer.RealValue();
 		Program.Act("swipe ball down");

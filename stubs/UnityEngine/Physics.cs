@@ -87,28 +87,28 @@ namespace UnityEngine {
 
     /// <summary>One physics step: bodies move by velocity, then new overlaps send OnCollisionEnter / OnTriggerEnter2D.</summary>
     internal static void Step(float dt) {
-      foreach (var rb in Physics2D.Live<Rigidbody>()) rb.transform.position += rb.velocity * dt;
+      var bodies = Physics2D.Live<Rigidbody>().Select(rb => (rb, rb.velocity)).ToList();
+      foreach (var (rb, v) in bodies) rb.transform.position += v * dt;
       foreach (var rb in Physics2D.Live<Rigidbody2D>()) rb.transform.position += (Vector3)(rb.velocity * dt);
 
       var cols = Physics2D.Live<Collider>().Where(c => c.enabled).ToList();
       contacts = Contacts(Physics2D.Live<Rigidbody>().Select(r => r.gameObject), cols, (a, b) => a.bounds.Intersects(b.bounds), contacts,
         (a, b) => { EngineHost.Send(a.gameObject, "OnCollisionEnter", new Collision(b)); EngineHost.Send(b.gameObject, "OnCollisionEnter", new Collision(a)); });
-      foreach (var rb in Physics2D.Live<Rigidbody>().ToList()) PushOut(rb);
+      foreach (var (rb, v) in bodies) if (rb.gameObject.activeInHierarchy) PushOut(rb, v);
 
       var cols2 = Physics2D.Live<Collider2D>().Where(c => c.enabled).ToList();
       triggers = Contacts(Physics2D.Live<Rigidbody2D>().Select(r => r.gameObject), cols2, (a, b) => (a.isTrigger || b.isTrigger) && Physics2D.Overlap(a.bounds, b.bounds), triggers,
         (a, b) => { EngineHost.Send(a.gameObject, "OnTriggerEnter2D", b); EngineHost.Send(b.gameObject, "OnTriggerEnter2D", a); });
     }
 
-    /// <summary>A body does not stay inside a static collider (one without a Rigidbody): it is pushed back out (against its velocity) along the axis of least overlap.</summary>
-    static void PushOut(Rigidbody rb) {
+    /// <summary>A body does not stay inside a static collider (one without a Rigidbody): it is pushed back out (against the velocity it moved in with) along the axis of least overlap.</summary>
+    static void PushOut(Rigidbody rb, Vector3 v) {
       var tree = new HashSet<GameObject>(rb.gameObject.Tree());
       var cols = Physics2D.Live<Collider>().Where(c => c.enabled).ToList();
       foreach (var a in cols.Where(c => tree.Contains(c.gameObject)))
         foreach (var b in cols.Where(c => !tree.Contains(c.gameObject) && c.GetComponent<Rigidbody>() == null)) {
           Bounds p = a.bounds, q = b.bounds;
           if (!p.Intersects(q)) continue;
-          Vector3 v = rb.velocity;
           float dx = (v.x != 0 ? v.x > 0 : p.center.x < q.center.x) ? q.min.x - p.max.x : q.max.x - p.min.x;
           float dy = (v.y != 0 ? v.y > 0 : p.center.y < q.center.y) ? q.min.y - p.max.y : q.max.y - p.min.y;
           rb.transform.position += Math.Abs(dx) < Math.Abs(dy) ? new Vector3(dx, 0, 0) : new Vector3(0, dy, 0);
