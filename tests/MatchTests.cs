@@ -33,19 +33,22 @@ public class MatchTests : IDisposable {
 		File.Delete(prefs);
 	}
 
-	/// <summary>What the program prints while the host does these actions.</summary>
-	public static string Said(params string[] actions) {
+	/// <summary>What the program prints while it does this.</summary>
+	public static string Output(Action run) {
 		TextWriter stdout = Console.Out;
 		var log = new StringWriter();
 		Console.SetOut(log);
 		try {
-			foreach (string a in actions) {
-				Program.Act(a);
-			}
+			run();
 		} finally {
 			Console.SetOut(stdout);
 		}
 		return log.ToString();
+	}
+
+	/// <summary>What the program prints while the host does these actions.</summary>
+	public static string Said(params string[] actions) {
+		return Output(() => Array.ForEach(actions, a => Program.Act(a)));
 	}
 
 	static MatchIcon[] Icons(string box) {
@@ -83,10 +86,31 @@ public class MatchTests : IDisposable {
 		GameObject balloon = GameObject.Find("balloonsEmitter").GetComponent<Emitter>().lives[0].gameObject;
 		Program.Act("tap " + balloon.name);
 		Assert.Equal(60, App.app.points.value);
-		Assert.Contains("[ads] show interstitial", Said("wait 12"));
+		Program.Act("wait 12");
 		Assert.Equal(1, App.app.sage.currentLevel);
 		Assert.Equal(1, App.app.round.value);
 		Assert.Equal(App.State.GameInProgress, App.app.state);
+	}
+
+	[Fact]
+	public void TheInterstitialLoadsAtStartAndShowsAfterTheBalloonsOnceOnlyWithoutTheFullVersion() {
+		Assert.Contains("[ads] load interstitial", Output(() => Scenes.Start("match")));
+		Program.Act("tap newGame");
+		MatchAll();
+		Assert.Contains("[ads] show interstitial", Said("wait 14"));
+		MatchAll();
+		Assert.DoesNotContain("[ads] show interstitial", Said("wait 14"));
+		Assert.Equal(2, App.app.sage.currentLevel);
+
+		Preferences.SetBool(InAppManager.FULL_VERSION, true);
+		AdsTool.interstitialLoaded = AdsTool.interstitialShowed = false;
+		Assert.DoesNotContain("interstitial", Output(() => {
+			Scenes.Start("match");
+			Program.Act("tap newGame");
+			MatchAll();
+			Program.Act("wait 14");
+		}));
+		Assert.Equal(1, App.app.sage.currentLevel);
 	}
 
 	[Fact]
@@ -180,7 +204,10 @@ public class MatchTests : IDisposable {
 		Assert.Contains("not available", Said("tap buyFullVersion", "tap restorePurchases"));
 		Assert.False(InAppManager.FastCheckFullVersion());
 		Assert.True(App.app.fullVersionButton.activeSelf);
-		Assert.Contains("[OpenURL] market://details?id=com.example.kids", Said("key escape", "tap rate"));
+		string said = Said("key escape", "tap rate", "tap moreApps");
+		Assert.Contains("[ads] show banner", said);
+		Assert.Contains("[OpenURL] market://details?id=com.example.kids", said);
+		Assert.Contains("[OpenURL] " + PlatformBasics.publisherWwwLink, said);
 
 		GoogleIABManager.ReportPurchaseForTest("fullVersion");
 		Assert.True(InAppManager.FastCheckFullVersion());
