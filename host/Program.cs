@@ -46,7 +46,7 @@ public static class Program {
 			case "swipe":
 				Vector3 from = Point(w[1]);
 				Vector3 dir = w[2] == "up" ? Vector3.up : w[2] == "down" ? Vector3.down : w[2] == "left" ? Vector3.left : Vector3.right;
-				Touch(from, from + dir * 150);
+				Touch(from, from + dir * 150, 1);
 				return "swiped " + w[1] + " " + w[2];
 			case "key":
 				EngineHost.PressKey(w[1]);
@@ -79,15 +79,16 @@ public static class Program {
 	}
 
 	/// <summary>
-	/// A finger as a mouse press at the screen point, moved in steps to the end point and lifted,
-	/// so that the game's TouchInput turns it into a tap, drag or swipe.
+	/// A finger as a mouse press at the screen point, moved in steps to the end point, held there
+	/// for hold seconds and lifted, so that the game's TouchInput turns it into a tap, drag or swipe.
 	/// </summary>
-	static void Touch(Vector3 from, Vector3 to) {
+	static void Touch(Vector3 from, Vector3 to, float hold = 0) {
 		const int steps = 6;
 		for (int i = 0; i <= steps; i++) {
 			EngineHost.SetMouse(Vector3.Lerp(from, to, (float)i / steps), true);
 			EngineHost.Frame(FrameTime);
 		}
+		Run(hold);
 		EngineHost.SetMouse(to, false);
 		Run(0.5f);
 	}

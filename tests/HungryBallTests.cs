@@ -16,6 +16,7 @@ public class HungryBallTests {
 		Until(() => e.lives.Count > 0 || e.stopped || App.app.state != App.State.GameInProgress);
 		if (e.lives.Count == 0) return null;
 		GameObject item = e.lives[0].gameObject;
+		Object.Destroy(item.GetComponent<Tweeny>()); // it waits for the ball however long the swipe is held
 		item.transform.position = Ball.transform.position + Vector3.down * 100;
 		return item;
 	}
@@ -78,7 +79,7 @@ public class HungryBallTests {
 		Assert.Equal(Vector3.zero, Velocity);
 
 		Until(() => Sage.currentLevel == 1);
-		Assert.Equal(90, App.app.points.value);
+		Assert.Contains(App.app.points.value, new float[] { 90, 95 }); // 95 if a balloon rose under the swiping finger
 		Assert.Equal(App.State.GameInProgress, App.app.state);
 		Assert.Equal(new Vector3(0, -297, 0), Ball.transform.localPosition);
 	}

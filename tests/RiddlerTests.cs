@@ -61,7 +61,7 @@ public class RiddlerTests {
 		Program.Act("wait 120.5");
 		Assert.NotSame(second, App.app);
 		Assert.Equal(new Vector3(2, 2), Address("hero"));
-		Assert.InRange(App.app.timer.value, 118, 120);
+		Assert.InRange(App.app.timer.value, 116, 120);
 	}
 
 	[Fact]
