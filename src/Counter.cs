@@ -180,9 +180,8 @@ public class Counter : MonoBehaviour {
 			// Zero adding time means the pending amount is applied in the next step at once.
 			addingValuePerSecond = 100000000f;
 		} else {
-			// The rate uses the argument, not the accumulated total, so without reset the old
-			// remainder drains at the new rate.
-			addingValuePerSecond = valueToAdd / addingTime;
+			// The rate drains the whole pending amount, old remainder included, in addingTime.
+			addingValuePerSecond = this.valueToAdd / addingTime;
 		}
     }
 
@@ -226,9 +225,9 @@ public class Counter : MonoBehaviour {
 
 			float time = bufferTime * addingValuePerSecond;
 
-			// When the remaining step is smaller than this batch, it finishes exactly and rounds,
+			// When the remaining step is no larger than this batch, it finishes exactly and rounds,
 			// e.g. 3 left against a step of 5 lands on value+3.
-			if (Mathf.Abs(valueToAdd) < Mathf.Abs(time)) {
+			if (Mathf.Abs(valueToAdd) <= Mathf.Abs(time)) {
 
 				SetValue(Mathf.Round(value + valueToAdd));
 				valueToAdd = 0;

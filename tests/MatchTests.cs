@@ -93,6 +93,19 @@ public class MatchTests : IDisposable {
 	}
 
 	[Fact]
+	public void APenaltyAndABonusInQuickSuccessionSettleOnTheirSum() {
+		Scenes.Start("match");
+		Program.Act("tap newGame");
+		MatchIcon first = Icons("questionsBox")[0], second = Icons("questionsBox")[1];
+		Program.Act("drag " + first.name + " " + first.answerIcon.name);
+		Program.Act("drag " + second.name + " " + Icons("answersBox").First(a => a != second.answerIcon).name);
+		Program.Act("wait 5");
+		Assert.Equal(15, App.app.points.value);
+		Assert.Equal(0, App.app.points.valueToAdd);
+		Assert.Equal("15", GameObject.Find("pointsLabel").GetComponent<TextMesh>().text);
+	}
+
+	[Fact]
 	public void TheInterstitialLoadsAtStartAndShowsAfterTheBalloonsOnceOnlyWithoutTheFullVersion() {
 		Assert.Contains("[ads] load interstitial", Output(() => Scenes.Start("match")));
 		Program.Act("tap newGame");
