@@ -78,6 +78,14 @@ public class BlocksSage : Sage
         this.ShowPreviewsOnTitleScreen();
     }
 
+    public override void OnStartLevel()
+    {
+        // The next level after a round is checked as a tap at the title is: a locked puzzle
+        // opens the shop, with the title paged to it.
+        if (BlocksLevelBoss.CurrentPuzzleIsFree(this.currentLevel)) { base.OnStartLevel(); }
+        else { this.RecreateRoundPieces(this.currentLevel, true, false); OneScreen.ShowShop(); }
+    }
+
     public override void OnTap(Touchable touchable)
     {
         if (touchable.IsTapEvent("nextPuzzle"))

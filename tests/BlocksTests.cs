@@ -46,6 +46,24 @@ public class BlocksTests {
 	}
 
 	[Fact]
+	public void AfterTheLastFreePuzzleTheNextOneStartsOnlyWithTheFullVersion() {
+		for (int full = 0; full < 2; full++) {
+			Start(full == 1);
+			Program.Act("tap nextPuzzle");
+			Program.Act("tap nextPuzzle");
+			Program.Act("tap startCurrentLevel3");
+			foreach (Block p in Blocks("previewBox").Where(b => b.previewToDo).ToList()) {
+				Program.Act("tap " + Paint(p.color));
+				Program.Act("drag toolBlock" + ((int)p.kind + 1) + " " + p.name);
+			}
+			Program.Act("wait 20");
+			Assert.Equal(full == 1 ? OneScreen.screenPlay : OneScreen.screenShopName, OneScreen.os.screenName);
+			Assert.Equal(full == 1, App.app.state == App.State.GameInProgress);
+		}
+		Preferences.SetBool(InAppManager.FULL_VERSION, false);
+	}
+
+	[Fact]
 	public void LevelFilesGiveBlocksWithHintsOnRowOne() {
 		Assert.Equal("1-1", BlocksLevelBoss.LevelFileName(0));
 		Assert.Equal("2-2", BlocksLevelBoss.LevelFileName(13));
