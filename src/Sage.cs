@@ -269,6 +269,9 @@ using System.Collections.Generic;
       /// </summary>
       public  void ShowPauseToResume(){
         this.ps=Go.InstantiateFromPrefab(App.app.sage.sageSkin.pauseScreen,"MainCamera");
+        foreach(TextMesh t in this.ps.GetComponentsInChildren<TextMesh>(true)){
+          Localizator.CheckTextMesh(t);
+        }
         GameObject pauseButton=GameObject.Find("pauseBackButton");
         GameObject backButton=GameObject.Find("backButton");        
         Vector3 backPos=backButton.transform.position - Camera.main.transform.position;        

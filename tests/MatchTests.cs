@@ -173,6 +173,7 @@ public class MatchTests : IDisposable {
 		Scenes.Start("match");
 		Program.Act("tap newGame");
 		Program.Act("tap backButton");
+		Assert.Equal("paused", GameObject.Find("pausedLabel").GetComponent<TextMesh>().text);
 		Assert.Equal(0, Time.timeScale);
 		Assert.Equal(App.State.GamePaused, App.app.state);
 		float timer = App.app.timer.value;
