@@ -134,18 +134,18 @@ using System.Collections.Generic;
       }
 
       /// <summary>
-      /// Order matters: emitters are found again before old round objects go back to their pools,
-      /// and balloons are stopped before new pieces are made.
+      /// Order matters: emitters are found again and balloons are stopped before old round objects
+      /// go back to their pools, so balloons still out do not end a cleared balloon round.
       /// </summary>
       public void RecreateRoundPieces(int level, bool fastDestroy, bool changeScreenToPlay=true) {
         if(changeScreenToPlay){
           OneScreen.SetCameraAtScreen(OneScreen.screenPlay);          
         }        
         sageEmitters.FindGos();
-        ClearRoundGameObjects(fastDestroy);
         if(this.balloonsParams != null){        
           this.balloonsParams.ClearAndStop();
         }        
+        ClearRoundGameObjects(fastDestroy);
         CreateRoundPieces(level);
         SetBackButtonVisible(true);
       } 

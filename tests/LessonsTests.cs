@@ -64,6 +64,25 @@ public class LessonsTests {
 	}
 
 	[Fact]
+	public void ATestOpenedAfterLeavingTheBalloonsWithTheBackKeyKeepsItsGrid() {
+		Start();
+		Tap("numbers");
+		Tap("adding");
+		for (int i = 0; i < 16; i++) {
+			Program.Act("tap questionView" + i);
+			Answer(true);
+		}
+		Program.Act("key escape");
+		Program.Act("key escape");
+		Tap("sums");
+		QuestionView first = Sage.currentQuestionView;
+		Answer(true);
+		Assert.DoesNotContain("levelStarted", MatchTests.Said("wait 3"));
+		Assert.Equal(0, first.GetComponent<SpriteRenderer>().color.a);
+		Assert.Equal(App.State.GameInProgress, App.app.state);
+	}
+
+	[Fact]
 	public void ReadsTestSetsTestsAndStatementsFromXml() {
 		XMLNode n = new XMLParser().Parse("<a x=\"1\"><b y=\"2\">t</b><b/></a>");
 		Assert.Equal("1", n.GetValue("a>0>@x"));
