@@ -30,6 +30,10 @@ public class Bonus : MonoBehaviour {
 	void OnCollisionEnter(Collision collision) {
 		if (App.app.state != App.State.GameInProgress) return;
 		if (collision.collider.GetComponent(typeof(ITouchReceiver)) == null) return;
+		// An object on its way out of the round (a tween that removes it) collects nothing.
+		foreach (Tweeny t in collision.collider.GetComponentsInChildren<Tweeny>(true)) {
+			if (t.gameObject == collision.collider.gameObject && !t.stay) return;
+		}
 		if (points < 0) {
 			App.app.sage.OnNegativeBonusEnter(this);
 		} else {

@@ -18,12 +18,13 @@ public class Tweeny : MonoBehaviour {
 	public Action onEnd;
 
 	/// <summary>
-	/// Replaces any tween already on the object. The new one aims at the current position and
-	/// scale, so it changes nothing until a target is given.
+	/// Replaces any tween already on the object, except that a staying one leaves in place the tween
+	/// that removes an object on its way out. The new one aims at the current position and scale,
+	/// so it changes nothing until a target is given.
 	/// </summary>
 	public static Tweeny AttachTween(GameObject go, bool stay) {
 		foreach (Tweeny old in go.GetComponentsInChildren<Tweeny>(true)) {
-			if (old.gameObject == go) {
+			if (old.gameObject == go && (old.stay || !stay)) {
 				Destroy(old);
 			}
 		}

@@ -64,13 +64,43 @@ public class MazeTests {
 		Assert.Equal(10, App.app.points.value);
 		Program.Act("wait 10");
 		Assert.Equal(new[] { 5, 4 }, new[] { Grid().cols, Grid().rows });
-		// Level 1 places a far, a random and a dead-end bonus (while a free dead end is left); the
-		// departing hero, shrinking where it stood, may take one landing on it (10 points).
-		float placed = Bonus.BonusesCount() + (App.app.points.RealValue() - 10) / 10;
+		// Level 1 places a far, a random and a dead-end bonus (while a free dead end is left).
+		int placed = Bonus.BonusesCount();
 		Assert.True(placed == 3 || placed == 2 && !Grid().freeCells.Exists(c => c.CouldBeWaitingRoom()));
+		Assert.Equal(10, App.app.points.RealValue());
 		var cells = Object.FindObjectsOfType<Bonus>().Select(b => b.transform.localPosition).ToList();
 		cells.Add(GameObject.Find("hero").transform.localPosition);
 		Assert.Equal(cells.Count, cells.Distinct().Count());
+	}
+
+	[Fact]
+	public void AHeroThrownOutWithItsRoundLeavesInItsTimeThoughMovedAndMeetsNoBonus() {
+		Scenes.Start("maze");
+		Program.Act("tap newGame");
+		Program.Act("wait 2");
+		// The old hero stands off the next hero's start cell and off the bonus.
+		GameObject old = GameObject.Find("hero");
+		Vector3 start = old.transform.localPosition, far = Object.FindObjectsOfType<Bonus>().Single().transform.localPosition;
+		old.transform.localPosition = Grid().CellArray.Select(c => c.cellPos()).First(p => p != start && p != far);
+		Vector3 at = Camera.main.WorldToScreenPoint(old.transform.position);
+		EngineHost.SetMouse(at, true);
+		EngineHost.Frame(Program.FrameTime);
+		App.app.StartLevel(1);
+		MazeCell cell = Grid().localPosToMazeCell(old.transform.localPosition);
+		Vector3 way = Vecs[Enumerable.Range(0, 4).First(s => !cell.walls[s])] * 25;
+		Bonus bonus = Object.FindObjectsOfType<Bonus>().First();
+		bonus.transform.localPosition = old.transform.localPosition;
+		// The finger goes on: the old hero is asked to move along its corridor.
+		for (int i = 1; i <= 6; i++) {
+			EngineHost.SetMouse(at + way * i, true);
+			EngineHost.Frame(Program.FrameTime);
+		}
+		EngineHost.SetMouse(at + way * 6, false);
+		Program.Run(Fxy.fxTime);
+		Assert.False(old);
+		Assert.Equal(0, App.app.points.RealValue());
+		Assert.Equal(Object.FindObjectsOfType<Bonus>().Length, Bonus.BonusesCount());
+		Assert.True(bonus.gameObject.activeSelf);
 	}
 
 	[Fact]
