@@ -10,12 +10,7 @@ public static partial class Scenes {
 	/// sage of type T under it. The game's builder adds its objects and calls FinishApp.
 	/// </summary>
 	public static T BuildApp<T>() where T : Sage {
-		GameObject camera = Make("MainCamera", null, 0, 0, -10);
-		camera.tag = "MainCamera";
-		camera.AddComponent<Camera>().orthographicSize = 400;
-		camera.AddComponent<AudioSource>();
-		Make("touchInput").AddComponent<TouchInput>();
-		Make("game").AddComponent<Game>();
+		GediBase<Game>();
 		Build build = Make("build").AddComponent<Build>();
 		build.android = new BuildAndroid { rsaKey = "", fullVersionProductId = "fullVersion" };
 

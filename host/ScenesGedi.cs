@@ -5,7 +5,7 @@ using UnityEngine;
 
 public static partial class Scenes {
 
-	/// <summary>Camera with its sound source, touch input and the scene's Game of type T.</summary>
+	/// <summary>Camera with its sound source, touch input and the scene's Game of type T; the app scenes have them too.</summary>
 	static T GediBase<T>() where T : Game {
 		GameObject camera = Make("MainCamera", null, 0, 0, -10);
 		camera.tag = "MainCamera";

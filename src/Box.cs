@@ -12,11 +12,4 @@ public class Box : MonoBehaviour {
 	public Vector2 grid = new Vector2(1, 1);
 	public GameObject backgroundGo;
 	public GameObject boxFillGo;
-	public BoxSkin skin;
-
-	void Start () {
-		if (skin != null) {
-			skin.ApplySkin(this);
-		}
-	}
 }

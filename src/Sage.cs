@@ -451,12 +451,7 @@ using System.Collections.Generic;
       if(App.app.sage.balloonsParams){
         App.app.sage.balloonsParams.FireworkFromSprite(b.gameObject,1,5);
       }
-      EmittedGo emitted=b.GetComponent<EmittedGo>();
-      if(emitted!=null){
-        emitted.BackToEmitter();
-      }else{
-        Go.DestroyGameObject(b.gameObject);
-      }
+      Tweeny.Leave(b.gameObject);
       App.app.sage.AfterBonusCollected(b);      
       App.app.sage.CheckRoundState();      
     }

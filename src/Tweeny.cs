@@ -79,7 +79,7 @@ public class Tweeny : MonoBehaviour {
 		}
 	}
 
-	static void Leave(GameObject go) {
+	public static void Leave(GameObject go) {
 		EmittedGo emitted = go.GetComponent<EmittedGo>();
 		if (emitted != null && emitted.emitter != null) {
 			emitted.BackToEmitter();

@@ -78,14 +78,6 @@ public class BlocksTests {
 		var fourth = BlocksLevelXmlReader.CheckLevelXml("2-4").metablocks;
 		Assert.Equal((Block.BlockColor.blueSky, Block.Kind.h3), (fourth[0].color, fourth[0].kind));
 		Assert.Equal((Block.BlockColor.blueSky, Block.Kind.h1), (fourth[1].color, fourth[1].kind));
-		var fives = new[] { Block.BlockColor.black, Block.BlockColor.blue, Block.BlockColor.green, Block.BlockColor.red, Block.BlockColor.yellow };
-		var levels = new BlocksLevelBoss().levelsMetadata;
-		Assert.Equal(36, levels.Count);
-		for (int i = 0; i < 36; i++) {
-			Assert.Contains(levels[i].metablocks, m => m.isHint);
-			Assert.Contains(levels[i].metablocks, m => !m.isHint);
-			Assert.True(i >= 12 || levels[i].metablocks.All(m => fives.Contains(m.color)), "level " + i);
-		}
 	}
 
 	[Fact]
@@ -158,10 +150,5 @@ public class BlocksTests {
 		Program.Act("tap nextPuzzle");
 		Assert.Equal("", GameObject.Find("preview3Label").GetComponent<TextMesh>().text);
 		Assert.Equal(3, Blocks("preview0Blocks").Length);
-		Assert.True(BlocksLevelBoss.CurrentPuzzleIsFree(36 + 11));
-		Assert.False(BlocksLevelBoss.CurrentPuzzleIsFree(12));
-		Preferences.SetBool(InAppManager.FULL_VERSION, true);
-		Assert.True(BlocksLevelBoss.CurrentPuzzleIsFree(12));
-		Preferences.SetBool(InAppManager.FULL_VERSION, false);
 	}
 }

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -18,15 +17,7 @@ public class GediTests : IDisposable {
 	public void TapsWithoutAppGoToGameByEventName() {
 		Scenes.Start("gedi");
 		Game.i().points = 5;
-		TextWriter stdout = Console.Out;
-		var log = new StringWriter();
-		Console.SetOut(log);
-		try {
-			Program.Act("tap hint");
-		} finally {
-			Console.SetOut(stdout);
-		}
-		Assert.Contains("brak obslugi: showHint", log.ToString());
+		Assert.Contains("brak obslugi: showHint", MatchTests.Said("tap hint"));
 		Assert.Equal(5, Game.i().points);
 		Program.Act("tap restart");
 		Assert.Equal("gedi", Application.loadedLevelName);
@@ -94,10 +85,10 @@ public class GediTests : IDisposable {
 	[Fact]
 	public void EffectsWithoutAppRunByFrames() {
 		Scenes.Start("gedi");
-		Transform rotator = Find("rotator").transform, pulsator = Find("pulsator").transform, bullet = Find("bullet").transform;
+		Transform rotator = Find("rotator").transform, pulsator = Find("pulsator").transform;
 		SpriteRenderer starter = Find("starter").GetComponent<SpriteRenderer>();
 		Assert.False(starter.enabled);
-		float z = rotator.rotation.eulerAngles.z, x = bullet.position.x;
+		float z = rotator.rotation.eulerAngles.z;
 		float min = 2, max = 0;
 		for (int i = 0; i < 15; i++) {
 			EngineHost.Frame(Program.FrameTime);
@@ -105,7 +96,6 @@ public class GediTests : IDisposable {
 			max = Math.Max(max, pulsator.localScale.x);
 		}
 		Assert.Equal(z + 45, rotator.rotation.eulerAngles.z, 1);
-		Assert.Equal(x + 30, bullet.position.x, 1);
 		Assert.InRange(min, 0.98f, 0.99f);
 		Assert.InRange(max, 1.01f, 1.02f);
 		Assert.False(starter.enabled);

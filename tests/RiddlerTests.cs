@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -16,15 +15,7 @@ public class RiddlerTests {
 
 	/// <summary>Swipes the hero and returns the sounds played.</summary>
 	static string Swipe(string dir) {
-		TextWriter old = Console.Out;
-		var sw = new StringWriter();
-		Console.SetOut(sw);
-		try {
-			Program.Act("swipe hero " + dir);
-		} finally {
-			Console.SetOut(old);
-		}
-		return sw.ToString().Replace("swiped hero " + dir, "").Trim();
+		return MatchTests.Said("swipe hero " + dir).Trim();
 	}
 
 	static Vector3 Address(string name) {

@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -29,18 +28,9 @@ public class WordSearchTests {
 		Assert.Equal(64, cells.Distinct().Count());
 
 		// The words take no touch; a letter's tap reaches Sage.OnTap, which logs it; a drag moves nothing.
-		TextWriter console = System.Console.Out;
-		StringWriter log = new StringWriter();
-		System.Console.SetOut(log);
-		try {
-			Program.Act("tap pieceText(Clone)");
-			Assert.Equal("", log.ToString());
-			Program.Act("tap box1");
-			Assert.Contains("Sage.nie obsluzono tap: letter", log.ToString());
-			Program.Act("drag box1 answersArea");
-		} finally {
-			System.Console.SetOut(console);
-		}
+		Assert.Equal("", MatchTests.Said("tap pieceText(Clone)"));
+		Assert.Contains("Sage.nie obsluzono tap: letter", MatchTests.Said("tap box1"));
+		Program.Act("drag box1 answersArea");
 		Assert.Equal(cells, Cells());
 		Program.Act("wait 2");
 		Assert.Equal(App.State.GameInProgress, App.app.state);

@@ -1,7 +1,6 @@
 // Stand-in for the Google Play billing plug-in: it answers at once and never sells anything.
 using System;
 using System.Collections.Generic;
-using System.Linq;
 
 public static class GoogleIAB {
     public static void init(string publicKey) {
@@ -9,10 +8,10 @@ public static class GoogleIAB {
         GoogleIABManager.BillingSupported();
     }
 
-    /// <summary>Reports no purchases and one GoogleSkuInfo per sku.</summary>
+    /// <summary>Reports no purchases and no sku details.</summary>
     public static void queryInventory(string[] skus) {
         Console.WriteLine("[billing] query inventory: " + string.Join(", ", skus));
-        GoogleIABManager.QueryInventorySucceeded(new List<GooglePurchase>(), skus.Select(s => new GoogleSkuInfo { productId = s }).ToList());
+        GoogleIABManager.QueryInventorySucceeded(new List<GooglePurchase>(), new List<GoogleSkuInfo>());
     }
 
     public static void purchaseProduct(string sku, string developerPayload) {
@@ -39,11 +38,10 @@ public static class GoogleIABManager {
 }
 
 public class GooglePurchase {
-    public enum GooglePurchaseState { Purchased, Canceled, Refunded }
+    public enum GooglePurchaseState { Purchased }
     public string productId;
     public GooglePurchaseState purchaseState;
 }
 
 public class GoogleSkuInfo {
-    public string productId;
 }

@@ -37,13 +37,13 @@ namespace UnityEngine {
       return g;
     }
 
-    /// <summary>Engine types copy every field; game types copy what Unity serializes (public or [SerializeField], not [NonSerialized] or readonly).</summary>
+    /// <summary>Engine types copy every field; game types copy what Unity serializes (public, not [NonSerialized] or readonly).</summary>
     static void CopyFields(object src, object dst, Dictionary<Object, Object> map, int depth) {
       for (Type t = src.GetType(); t != null && t != typeof(Object) && t != typeof(object); t = t.BaseType) {
         if (t == typeof(Component) || t == typeof(MonoBehaviour)) continue;
         bool engine = t.Assembly == typeof(Object).Assembly;
         foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
-          if (!engine && (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute)) || !(f.IsPublic || f.IsDefined(typeof(SerializeField))) || !Serialized(f.FieldType))) continue;
+          if (!engine && (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute)) || !f.IsPublic || !Serialized(f.FieldType))) continue;
           f.SetValue(dst, Map(f.GetValue(src), map, depth));
         }
       }

@@ -141,9 +141,6 @@ namespace UnityEngine {
     public bool Intersects(Bounds o) {
       return min.x <= o.max.x && max.x >= o.min.x && min.y <= o.max.y && max.y >= o.min.y && min.z <= o.max.z && max.z >= o.min.z;
     }
-    public bool Contains(Vector3 p) {
-      return p.x >= min.x && p.x <= max.x && p.y >= min.y && p.y <= max.y && p.z >= min.z && p.z <= max.z;
-    }
   }
 
   public struct Ray {

@@ -122,7 +122,6 @@ namespace UnityEngine {
   }
 
   [AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
-  [AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
 }
 
 namespace UnityEngine.Audio {

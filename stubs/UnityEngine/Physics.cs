@@ -39,22 +39,18 @@ namespace UnityEngine {
 
   public class Rigidbody2D : Component {
     public Vector2 velocity { get; set; }
-    public float mass { get; set; } = 1;
-    public void AddForce(Vector2 force) { velocity += force / mass; }
+    public void AddForce(Vector2 force) { velocity += force; }
     public void MovePosition(Vector2 p) { transform.position = new Vector3(p.x, p.y, transform.position.z); }
   }
 
   public class Collision {
     public Collider collider { get; }
-    public GameObject gameObject { get { return collider.gameObject; } }
-    public Transform transform { get { return collider.transform; } }
     public Collision(Collider other) { collider = other; }
   }
 
   public struct RaycastHit {
     public Collider collider { get; internal set; }
     public Transform transform { get { return collider == null ? null : collider.transform; } }
-    public Vector3 point { get; internal set; }
     public float distance { get; internal set; }
   }
 
@@ -74,7 +70,7 @@ namespace UnityEngine {
           tmax = Math.Min(tmax, Math.Max(t1, t2));
           miss = tmin > tmax;
         }
-        if (!miss) hits.Add(new RaycastHit { collider = c, point = origin + direction * tmin, distance = tmin * direction.magnitude });
+        if (!miss) hits.Add(new RaycastHit { collider = c, distance = tmin * direction.magnitude });
       }
       return hits.OrderBy(h => h.distance).ToArray();
     }

@@ -7,7 +7,7 @@ using System.Text.Json;
 namespace UnityEngine {
   public enum KeyCode { None, Escape }
   public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-  public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android, LinuxPlayer, LinuxEditor }
+  public enum RuntimePlatform { IPhonePlayer, Android, LinuxPlayer }
 
   public struct Touch {
     public int fingerId;
@@ -33,15 +33,15 @@ namespace UnityEngine {
   }
 
   public static class Screen {
-    /// <summary>Settable by the host (not in Unity).</summary>
-    public static int width { get; set; } = 1280;
-    public static int height { get; set; } = 800;
+    public static int width { get; } = 1280;
+    public static int height { get; } = 800;
   }
 
   public static class Application {
     public static bool isPlaying { get { return true; } }
-    /// <summary>isEditor and platform are settable by the host (not in Unity).</summary>
-    public static bool isEditor { get; set; }
+    /// <summary>Never the editor: editor mode would grant the full version and skip the billing handlers.</summary>
+    public static bool isEditor { get { return false; } }
+    /// <summary>Settable by the host (not in Unity).</summary>
     public static RuntimePlatform platform { get; set; } = RuntimePlatform.LinuxPlayer;
     public static string loadedLevelName { get; internal set; } = "";
     /// <summary>The scene is rebuilt at the end of the current frame.</summary>
