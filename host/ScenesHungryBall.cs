@@ -34,6 +34,7 @@ public static partial class Scenes {
 		se.extraTime = BonusEmitter(emitters, "ExtraTime", 0, 10, 0, 0.1f, 5, 1, 6, 6);
 		se.sack = BonusEmitter(emitters, "Sack", 100, 0, 0, 1, 0.5f, 1, 6, 6);
 		se.general = BonusEmitter(emitters, "General", 5, 0, 0, 0, 0, 0, 0, 0);
+		foreach (Emitter e in new[] { se.food, se.bomb, se.endPoint, se.extraTime, se.sack }) e.watchHero = true;
 		FinishApp(sage);
 	}
 

@@ -142,7 +142,11 @@ public class Emitter : MonoBehaviour {
 
 			if (minTimeToEmitNew <= lastEmitDeltaTime) {
 
-				EmitOne(RandomInArea(maxRandomPosition.x, maxRandomPosition.y), Color.white);
+				// An emitter watching the hero skips a point too close to the ball and tries again next frame.
+				Vector3 pos = RandomInArea(maxRandomPosition.x, maxRandomPosition.y);
+				if (!watchHero || ((HungryBallSage)App.app.sage).hero.IsSafeForHero(pos)) {
+					EmitOne(pos, Color.white);
+				}
 
 			}
 		}

@@ -11,10 +11,9 @@ public class HungryBallTests {
 		for (int i = 0; i < 600 && !done(); i++) Program.Run(Program.FrameTime);
 	}
 
-	/// <summary>Waits for the emitter's next item and puts it 100 below the ball (null: none comes, e.g. the last showed up on the ball).</summary>
+	/// <summary>Waits for the emitter's next item and puts it 100 below the ball.</summary>
 	static GameObject BelowBall(Emitter e) {
-		Until(() => e.lives.Count > 0 || e.stopped || App.app.state != App.State.GameInProgress);
-		if (e.lives.Count == 0) return null;
+		Until(() => e.lives.Count > 0);
 		GameObject item = e.lives[0].gameObject;
 		Object.Destroy(item.GetComponent<Tweeny>()); // it waits for the ball however long the swipe is held
 		item.transform.position = Ball.transform.position + Vector3.down * 100;
@@ -61,10 +60,8 @@ public class HungryBallTests {
 		Program.Act("swipe ball up");
 		Assert.Equal(297, Ball.transform.localPosition.y);
 
-		// Food that appears on the resting ball is eaten at once too.
-		for (int i = 0; i < 10 && !Sage.sageEmitters.food.stopped; i++) {
+		for (int i = 0; i < 4; i++) {
 			GameObject food = BelowBall(Sage.sageEmitters.food);
-			if (food == null) break;
 			Program.Act("swipe ball down");
 			// Eaten: back in its emitter's pool, and the ball halts on it.
 			Assert.False(food.activeSelf);
@@ -73,7 +70,8 @@ public class HungryBallTests {
 		}
 		Assert.Equal(4, Sage.sageEmitters.food.counts.roundBacked);
 		Assert.False(Sage.sageEmitters.endPoint.stopped);
-		if (BelowBall(Sage.sageEmitters.endPoint) != null) Program.Act("swipe ball down");
+		BelowBall(Sage.sageEmitters.endPoint);
+		Program.Act("swipe ball down");
 		Assert.Equal(App.State.GameFxTransition, App.app.state);
 		Program.Act("swipe ball left");
 		Assert.Equal(Vector3.zero, Velocity);
@@ -100,7 +98,6 @@ public class HungryBallTests {
 	[Fact]
 	public void ExtraTimeIsCollectedOnTheWayWithoutHalting() {
 		NewGameWithBallAtTop(0, "emitterExtraTime");
-		Sage.sageEmitters.extraTime.stopAfterCollected = 0; // another comes if one shows up on the resting ball
 		GameObject extra = BelowBall(Sage.sageEmitters.extraTime);
 		float time = App.app.timer.RealValue();
 		Program.Act("swipe ball down");
@@ -118,5 +115,24 @@ public class HungryBallTests {
 		Assert.Equal(App.State.GameFailed, App.app.state);
 		SageEmitters e = Sage.sageEmitters;
 		Assert.All(new[] { e.food, e.bomb, e.endPoint, e.extraTime, e.sack, e.general }, x => Assert.True(x.stopped, x.name));
+	}
+
+	[Fact]
+	public void OnlyAnEmitterWatchingTheHeroKeepsOffTheBallAtRest() {
+		Scenes.Start("hungryball");
+		Program.Act("tap newGame");
+		Ball.transform.localPosition = Vector3.zero;
+		Emitter food = Sage.sageEmitters.food, general = Sage.sageEmitters.general;
+		// Both emit every frame into a square of 320 round the ball, where many points lie within 120 of it.
+		foreach (Emitter e in new[] { food, general }) {
+			e.maxRandomPosition = new Vector3(400, 400);
+			e.rate = 0;
+			e.maxParticles = 20;
+			e.ClearAndStop();
+			e.stopped = false;
+		}
+		Until(() => food.lives.Count == 20 && general.lives.Count == 20);
+		Assert.All(food.lives, f => Assert.True(f.transform.localPosition.magnitude >= 120, "food at " + f.transform.localPosition));
+		Assert.Contains(general.lives, g => g.transform.localPosition.magnitude < 120);
 	}
 }
