@@ -36,9 +36,8 @@ public class CounterListener : MonoBehaviour {
 	}
 
 	void checkHighlighted() {
-		// Highlight ignores which counter highlightCounter is; it compares with the points counter
-		// and never highlights zero.
-		if (highlightCounter != null && counter.value == App.app.points.value && counter.value != 0) {
+		// Highlights while the value equals the highlight counter's, and never highlights zero.
+		if (highlightCounter != null && counter.value == highlightCounter.value && counter.value != 0) {
 			Go.SetColor(gameObject, highlightingColor);
 		} else {
 			Go.SetColor(gameObject, normalColor);

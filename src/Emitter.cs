@@ -231,7 +231,7 @@ public class Emitter : MonoBehaviour {
 		}
 
 		emittedGo.gameObject.SetActive(true);
-		Go.SetCollidorEnable(gameObject, true);
+		Go.SetCollidorEnable(emittedGo.gameObject, true);
 		Go.SetParentAtZero(emittedGo.gameObject, parentName);
 		// Z follows the prefab, so a bonus Z set by EmitOne is applied after this.
 		Go.SetZ(emittedGo.gameObject, prefab.transform.position.z);
@@ -294,7 +294,10 @@ public class Emitter : MonoBehaviour {
 			this.Stop();
 		}
 
+		// A live item destroyed elsewhere compares equal to null; it leaves lives so AllBackToPool
+		// ends.
 		if (ego == null) {
+			lives.Remove(ego);
 			return;
 		}
 

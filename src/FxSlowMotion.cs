@@ -34,14 +34,15 @@ public class FxSlowMotion : MonoBehaviour {
 
 		if (currentTime <= 0) {
 			currentTime = 0;
+			transform.position = destination;
 			App.app.state = App.State.GameInProgress;
 			gameObject.SetActive(false);
 			return;
 		}
 		
-		// Moves the remaining distance divided by remaining time, giving a linear arrival exactly
-		// when time ends.
-		float fx = Time.deltaTime/currentTime;
+		// Moves the remaining distance divided by the time remaining before this frame, giving a
+		// linear arrival exactly when time ends.
+		float fx = Time.deltaTime/(currentTime + Time.deltaTime);
 
 		transform.position = transform.position + (destination - transform.position) * fx;
 

@@ -89,5 +89,6 @@ public class Level : MonoBehaviour
 	public void HidePauseScreen() {
 		Go.DestroyGameObject(pauseScreenGo);
 		Time.timeScale = 1;
+		state = State.playing;
 	}
 }

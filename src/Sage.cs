@@ -321,7 +321,7 @@ using System.Collections.Generic;
         }else if("goToHiScores".Equals(touchable.tapEvent)){
           GoToHiScores(touchable);
         }else if("goToMenu".Equals(touchable.tapEvent)){
-          OneScreen.SetCameraAtScreen(App.screenTitleName);
+          GoToMenu(touchable);
         }else{
           Debug.Log("Sage.nie obsluzono tap: "+touchable.tapEvent +" from: "+touchable.name);
         }

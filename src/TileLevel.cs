@@ -141,8 +141,8 @@ public class TileLevel {
      }
 
      /// <summary>
-     /// ExtraTime units are never recorded in a cell. A Stone only seals the cell's edges and does
-     /// not become the main unit.
+     /// ExtraTime units are never recorded in a cell. A Partition or a Stone only seals edges and
+     /// does not become the main unit.
      /// </summary>
      public void SetMainUnit(TileCell cell, Unit unit){
         if (unit.type == Unit.Type.ExtraTime){
@@ -150,6 +150,7 @@ public class TileLevel {
         }
         if (unit.type == Unit.Type.Partition){
             SetPartition(cell, unit as Partition);
+            return;
         }
         
         if (unit.type == Unit.Type.Stone){
@@ -162,19 +163,19 @@ public class TileLevel {
 
     /// <summary>
     /// A partition sits on a cell border, so offsets of half a step reach the two cells it
-    /// separates and flag each side.
+    /// separates and flag each side. A side outside the grid is skipped.
     /// </summary>
     private void SetPartition(TileCell cell, Partition partition){
         if ( partition.dir == Go.HorizontalVertical.Horizontal){
             TileCell cellTop = GetCell(partition.transform.localPosition+new Vector3(0, RiddlerSage.halfStep, 0));
-            cellTop.isPartitionDown = true;
+            if (cellTop != null) cellTop.isPartitionDown = true;
             TileCell cellDown = GetCell(partition.transform.localPosition+new Vector3(0, -RiddlerSage.halfStep, 0));
-            cellDown.isPartitionUp = true;
+            if (cellDown != null) cellDown.isPartitionUp = true;
         }else{
             TileCell cellLeft = GetCell(partition.transform.localPosition+new Vector3(-RiddlerSage.halfStep, 0, 0));
-            cellLeft.isPartitionRight = true;
+            if (cellLeft != null) cellLeft.isPartitionRight = true;
             TileCell cellRight = GetCell(partition.transform.localPosition+new Vector3(RiddlerSage.halfStep, 0, 0));
-            cellRight.isPartitionLeft = true;
+            if (cellRight != null) cellRight.isPartitionLeft = true;
         }
 
      

@@ -100,6 +100,7 @@ public class Swip
                 UpdatePosition(touch.position);
                 return true;
             case TouchPhase.Canceled:
+                ReleaseTouchingGo();
                 return false;
             case TouchPhase.Ended:
                 End(touch.position);
@@ -303,7 +304,7 @@ public class Swip
 
     internal bool IsSwipEnough(float distance)
     {
-        return (lastPosition - beginPosition).magnitude > TAP_DISTANCE;
+        return (lastPosition - beginPosition).magnitude > distance;
     }
 
     internal bool IsSwipEnough()

@@ -13,7 +13,7 @@ public class Toucher : MonoBehaviour {
     public List<Touchy> touchies = new List<Touchy>();
     
     public void RemoveTouchy(Touchy touchy) {
-        touchies.Clear();
+        touchies.Remove(touchy);
     }
 
     
@@ -132,8 +132,8 @@ public class Touchy
     public bool UpdateTouch(Touch touch) {
         switch(touch.phase) {
             case TouchPhase.Began:
-                TouchDown(touch.position);
                 Toucher.touchDown = true;
+                TouchDown(touch.position);
                 return true;
             case 
             TouchPhase.Canceled:

@@ -68,10 +68,12 @@ public class XmlFiller {
 		
 		
 		XMLNodeList statements = statementSetNode.GetNodeList("items>0>ralvono.Statement");
-		foreach (XMLNode statementNode in statements) {
-			statementSet.statements.Add(
-				statementNode.GetValue("@content")
-			);
+		if (statements != null) {
+			foreach (XMLNode statementNode in statements) {
+				statementSet.statements.Add(
+					statementNode.GetValue("@content")
+				);
+			}
 		}
 		// Shuffled once per load. Every call builds and shuffles a new set.
 		statementSet.statements.Shuffle();
@@ -143,7 +145,8 @@ public class XmlFiller {
 			id = answerNode.GetValue("@id"),
 			question = question,
 			ord = answerNode.GetValue("@ord"),
-			content = answerNode.GetValue("@content")
+			content = answerNode.GetValue("@content"),
+			points = answerNode.GetValue("@points")
 		};
 	}
 }

@@ -146,5 +146,14 @@ public class GediTests : IDisposable {
 		Assert.InRange((slow.transform.position - to).magnitude, 0, 1);
 		Assert.Equal(App.State.GameInProgress, App.app.state);
 		Assert.False(slow.gameObject.activeSelf);
+
+		// An effect shorter than a frame arrives too, without passing the destination.
+		slow.gameObject.SetActive(true);
+		slow.fxTime = 0.05f;
+		to = slow.transform.position + new Vector3(-400, 0, 0);
+		slow.Go(to);
+		Program.Run(0.2f);
+		Assert.InRange((slow.transform.position - to).magnitude, 0, 1);
+		Assert.False(slow.gameObject.activeSelf);
 	}
 }

@@ -99,6 +99,10 @@ public class LessonsTests {
 		XmlFiller.ReadTestFromXmlNode(adding);
 		Assert.Equal(8, adding.questions.Count());
 		Assert.Equal(21, XmlFiller.statementSet(adding.answerSetId).statements.Count());
+
+		XmlFiller.AddQuestions(adding, new XMLParser().Parse("<ralvono.Test><questions><ralvono.Question><answers>"
+			+ "<ralvono.Answer content=\"3\" points=\"1\"/><ralvono.Answer content=\"4\" points=\"0\"/></answers></ralvono.Question></questions></ralvono.Test>"), null);
+		Assert.Equal(new[] { false, true }, adding.questions.Last().answers.Select(a => a.IsIncorrect()));
 	}
 
 	[Fact]
@@ -116,6 +120,8 @@ public class LessonsTests {
 			Assert.Equal(3, view.answers.Select(a => a.content).Distinct().Count());
 			Assert.All(view.answers, a => Assert.InRange(int.Parse(a.content), 0, 10));
 		}
+		// Without a statement set there is nothing to pad with: the stored answer alone.
+		Assert.Single(test.questions.First().CopyForView(Sage, null, 3).answers);
 	}
 
 	[Fact]

@@ -93,6 +93,18 @@ public class MatchTests : IDisposable {
 	}
 
 	[Fact]
+	public void ARoundIsBuiltAfterALiveIconWasDestroyedElsewhere() {
+		Scenes.Start("match");
+		Program.Act("tap newGame");
+		UnityEngine.Object.Destroy(Icons("questionsBox")[0].gameObject);
+		Program.Run(Program.FrameTime);
+		// The round's AllBackToPool looped forever on the destroyed icon.
+		Assert.True(System.Threading.Tasks.Task.Run(() => App.app.sage.RecreateRoundPieces(0, true)).Wait(5000));
+		Assert.Equal(3, Icons("questionsBox").Length);
+		Assert.Equal(6, GameObject.Find("iconEmitter").GetComponent<Emitter>().lives.Count);
+	}
+
+	[Fact]
 	public void APenaltyAndABonusInQuickSuccessionSettleOnTheirSum() {
 		Scenes.Start("match");
 		Program.Act("tap newGame");

@@ -63,6 +63,7 @@ public class RiddlerTests {
 		Assert.False(Cell(2, 2).isPartitionDown || Cell(2, 3).isPartitionUp);
 		Assert.True(Cell(2, 1).isPartitionDown && Cell(1, 0).isPartitionRight && Cell(3, 0).isPartitionLeft);
 		Assert.Null(Cell(2, 0).mainUnit);
+		Assert.Same(GameObject.Find("hero").GetComponent<Unit>(), Cell(2, 2).mainUnit);
 		Assert.Null(Sage.tileLevel.Cell(new Vector3(-1, 0)));
 		Assert.Null(Sage.tileLevel.Cell(new Vector3(0, 64)));
 		Assert.NotNull(Sage.tileLevel.Cell(new Vector3(63, 63)));

@@ -270,9 +270,9 @@ namespace ralvono
 					question.answers.Add(Answer(question, "om", "0"));
 				} else if (word.Contains("om")) {
 					question.content = ZrobPytanie(word, "om");
-					question.answers.Add(Answer(question, "om", "1"));
 					question.answers.Add(Answer(question, "on", "0"));
 					question.answers.Add(Answer(question, "ą", "0"));
+					question.answers.Add(Answer(question, "om", "1"));
 				} else if (word.Contains("ę")) {
 					question.content = ZrobPytanie(word, "ę");
 					question.answers.Add(Answer(question, "en", "0"));
@@ -285,9 +285,9 @@ namespace ralvono
 					question.answers.Add(Answer(question, "em", "0"));
 				} else if (word.Contains("em")) {
 					question.content = ZrobPytanie(word, "em");
-					question.answers.Add(Answer(question, "em", "1"));
 					question.answers.Add(Answer(question, "en", "0"));
 					question.answers.Add(Answer(question, "ę", "0"));
+					question.answers.Add(Answer(question, "em", "1"));
 				} 
 			}
 

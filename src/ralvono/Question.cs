@@ -64,8 +64,8 @@ namespace ralvono
 				statementSet.statements.Reincarnate(false);
 			}
 			// Padding answers copy the first answer, score 0, and take a statement other than the
-			// correct answer's content.
-			while (q.answers.Count < howManyAnswers) {
+			// correct answer's content. Without a statement set there is nothing to pad with.
+			while (statementSet != null && q.answers.Count < howManyAnswers) {
 				Debug.Log("wyraz: " + q.content);
 				Answer newAnswer = answers[0].CopyForView(toy0, toy1);
 				newAnswer.points = "0";

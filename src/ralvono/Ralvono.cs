@@ -35,7 +35,7 @@ namespace ralvono
 		}
 		
 		private static Test test(TestSet testSet, string name){
-			Test test = new Test("noid");
+			Test test = new Test(name);
 			test.name = name;
 			test.ord = "0";
 			test.answerSetId = string.Empty;
