@@ -99,7 +99,9 @@ public class MatchTests : IDisposable {
 		UnityEngine.Object.Destroy(Icons("questionsBox")[0].gameObject);
 		Program.Run(Program.FrameTime);
 		// The round's AllBackToPool looped forever on the destroyed icon.
-		Assert.True(System.Threading.Tasks.Task.Run(() => App.app.sage.RecreateRoundPieces(0, true)).Wait(5000));
+		var round = new System.Threading.Thread(() => App.app.sage.RecreateRoundPieces(0, true)) { IsBackground = true };
+		round.Start();
+		Assert.True(round.Join(5000));
 		Assert.Equal(3, Icons("questionsBox").Length);
 		Assert.Equal(6, GameObject.Find("iconEmitter").GetComponent<Emitter>().lives.Count);
 	}
