@@ -11,9 +11,7 @@ public class BlocksLevelXmlReader {
 			XMLNode n = XmlWmTool.GetXmlNode("levels/" + levelFileName);
 			XMLNode map = n.GetNode ("map>0>layer>0>data>0");
 			
-			string v = map.GetValue("_text");
-			
-			return v;
+			return map.GetValue("_text");
 		}
 
 		private static Block.Kind TileValueToKind(string v){

@@ -53,16 +53,16 @@ public class BlocksSage : Sage
     public int screensOnTitleCount = 4;
     public void ShowPreviewsOnTitleScreen()
     {
-        // Pages hold 4 levels. Example: currentLevel 13 gives pack 3, so a1 = 4*3 % 36 = 12 and
+        // Pages hold 4 levels. Example: currentLevel 13 gives page 3, so firstLevel = 4*3 % 36 = 12 and
         // the previews show levels 12 to 15.
-        int packIdx = this.currentLevel / 4;
-        // * binds before %, so this is (4*packIdx) % 36. a1 is always a multiple of 4, at most 32,
-        // so a1+3 never passes 35 while screensOnTitleCount is 4 and levelsCount is 36.
-        int a1 = this.screensOnTitleCount* packIdx %  BlocksSage.levelsCount;
-        this.levelBoss.levelsMetadata[a1].FillGo("preview0Blocks", false, a1);
-        this.levelBoss.levelsMetadata[a1 + 1].FillGo("preview1Blocks", false, a1 + 1);
-        this.levelBoss.levelsMetadata[a1 + 2].FillGo("preview2Blocks", false, a1 + 2);
-        this.levelBoss.levelsMetadata[a1 + 3].FillGo("preview3Blocks", false, a1 + 3);
+        int pageIdx = this.currentLevel / this.screensOnTitleCount;
+        // * binds before %, so this is (4*pageIdx) % 36. firstLevel is always a multiple of 4, at most 32,
+        // so firstLevel+3 never passes 35 while screensOnTitleCount is 4 and levelsCount is 36.
+        int firstLevel = this.screensOnTitleCount* pageIdx %  BlocksSage.levelsCount;
+        this.levelBoss.levelsMetadata[firstLevel].FillGo("preview0Blocks", false, firstLevel);
+        this.levelBoss.levelsMetadata[firstLevel + 1].FillGo("preview1Blocks", false, firstLevel + 1);
+        this.levelBoss.levelsMetadata[firstLevel + 2].FillGo("preview2Blocks", false, firstLevel + 2);
+        this.levelBoss.levelsMetadata[firstLevel + 3].FillGo("preview3Blocks", false, firstLevel + 3);
 
     }
 
@@ -107,10 +107,10 @@ public class BlocksSage : Sage
         }
         else if (touchable.IsTapEvent("startCurrentLevel"))
         {
-            int a = int.Parse(touchable.tapEventV1); /// 0, 1, 2 or 3 only
+            int slot = int.Parse(touchable.tapEventV1); /// 0, 1, 2 or 3 only
             // Snaps to the first level of the current page, then adds the tapped slot. Example:
             // level 14, slot 3 gives 14 - 2 + 3 = 15.
-            currentLevel = currentLevel - (currentLevel % screensOnTitleCount) + a;
+            currentLevel = currentLevel - (currentLevel % screensOnTitleCount) + slot;
             if (BlocksLevelBoss.CurrentPuzzleIsFree(currentLevel))
             {
                 this.RecreateRoundPieces(this.currentLevel, true, false);
@@ -158,7 +158,7 @@ public class BlocksSage : Sage
     private void AddToolBlock(Block.BlockColor blockColor, Block.Kind kind, float x, float y)
     {
         Block bl = null;
-        bl = ((GameObject)GameObject.Instantiate(this.skin.toolBlockPrefab)).GetComponent<Block>();
+        bl = GameObject.Instantiate(this.skin.toolBlockPrefab).GetComponent<Block>();
         bl.color = blockColor;
         bl.kind = kind;
         bl.Validate();
@@ -245,7 +245,7 @@ public class BlocksSage : Sage
         patternBlock.previewToDo = false;
         BlocksSage.howMuch = BlocksSage.howMuch-1;
         Debug.Log("howMuch: " + BlocksSage.howMuch);
-        ((GameObject)droppedBlock.gameObject).transform.localPosition = patternBlock.transform.localPosition*2;
+        droppedBlock.gameObject.transform.localPosition = patternBlock.transform.localPosition*2;
 
         App.app.GetComponent<AudioSource>().PlayOneShot(this.skin.correctSound);
 
@@ -253,11 +253,11 @@ public class BlocksSage : Sage
 
         App.app.timer.SetValueToAdd(60,false); // alittle bit mechanic 
 
-        // Rotates the three confetti sprites. The first drop gives k = 1, which uses
+        // Rotates the three confetti sprites. The first drop gives correctDrops = 1, which uses
         // correctConfetti2.
-        k++;
-        if (k % 3 == 0) {balloonsParams.Fireworks2(droppedBlock.gameObject.transform.position, this.skin.correctConfetti, 5);}
-        else if (k % 3 == 1) {balloonsParams.Fireworks2(droppedBlock.gameObject.transform.position, this.skin.correctConfetti2, 5);}
+        correctDrops++;
+        if (correctDrops % 3 == 0) {balloonsParams.Fireworks2(droppedBlock.gameObject.transform.position, this.skin.correctConfetti, 5);}
+        else if (correctDrops % 3 == 1) {balloonsParams.Fireworks2(droppedBlock.gameObject.transform.position, this.skin.correctConfetti2, 5);}
         else {balloonsParams.Fireworks2(droppedBlock.gameObject.transform.position, this.skin.correctConfetti3, 5);}
 
 
@@ -266,7 +266,7 @@ public class BlocksSage : Sage
         CheckRoundState();
     }
 
-    private int k;
+    private int correctDrops;
 
     /// <summary>
     /// Toggles paint choosers, palette blocks (dimmed to 0.3 alpha when off) and every toolBox

@@ -74,17 +74,17 @@ public class MetaBlock
             BlocksSage.howMuch--;
             previewBlock.previewToDo = false;
             GameObject dropped = GameObject.Instantiate(blockSage.skin.droppedBlockPrefab, Vector3.zero, Quaternion.identity) as GameObject;
-            Block dbl = dropped.GetComponent<Block>();
-            dbl.kind = meta.kind;
-            dbl.color = meta.color;
-            dbl.isHint = previewBlock.isHint;
-            dbl.state = Block.State.dropped;
+            Block droppedBlock = dropped.GetComponent<Block>();
+            droppedBlock.kind = meta.kind;
+            droppedBlock.color = meta.color;
+            droppedBlock.isHint = previewBlock.isHint;
+            droppedBlock.state = Block.State.dropped;
            ((BoxCollider2D)dropped.GetComponent<Collider2D>()).size = MetaBlock.GetBlockCollider2DSize(meta.kind);
-            dbl.GetComponent<SageGo>().liveLevel = SageGo.LiveLevel.Round;
+            droppedBlock.GetComponent<SageGo>().liveLevel = SageGo.LiveLevel.Round;
 
             Go.SetParentAtZero(dropped, "buildingBox");
-            dbl.transform.localPosition = meta.localPosition * 2f;
-            dbl.Validate();
+            droppedBlock.transform.localPosition = meta.localPosition * 2f;
+            droppedBlock.Validate();
         }
     }
 }
