@@ -43,7 +43,7 @@ public class HungryBallSage : Sage {
 	/// </summary>
 	public override void CreateRoundPieces(int level) {
 		sageEmitters.food.ensureReloadSprites();
-        OnDrawGizmos2();
+        AddHeroAndWalls();
         diamondsToEndPointEmit = 4+level*2;
         sageEmitters.endPoint.ClearAndStop();
         sageEmitters.sack.ClearAndStop();
@@ -98,19 +98,18 @@ public class HungryBallSage : Sage {
 		return 2000;
 	}
 
-	void OnDrawGizmos2(){
+	void AddHeroAndWalls(){
 		// The hero is placed at the bottom centre, just inside the wall. Example: a height of 800
 		// gives y = 400-5-18 = 377.
 		float ballRad = 18;
 		float y = boxes[0].area.y/2 - wallWidth - ballRad;
-        hero = AddHero((Vector2)new Vector3(0, -y, 0));
+        hero = AddHero(new Vector3(0, -y, 0));
         ArenaBuilder.AddWalls(boxes[0], arenaWallPrefab, wallWidth);
     }
 
  	HungryBallHero AddHero(Vector2 localPos){
-        GameObject go = Fxy.ThrowInRoundSageGo(boxes[0].name, jumpingHero, (Vector3)localPos);
-        HungryBallHero r = (HungryBallHero)go.GetComponent(typeof(HungryBallHero));
-        return r;
+        GameObject go = Fxy.ThrowInRoundSageGo(boxes[0].name, jumpingHero, localPos);
+        return (HungryBallHero)go.GetComponent(typeof(HungryBallHero));
     }
 	 
 

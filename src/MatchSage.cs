@@ -106,29 +106,29 @@ public class MatchSage : Sage {
 		Randomizer.ShuffleList<MatchIcon>(ref answers);
 		
 		int maxInRow = 6;
-		int numMinMax = questionsCount <= maxInRow ? questionsCount :  maxInRow;
+		int cols = questionsCount <= maxInRow ? questionsCount :  maxInRow;
 		// Row count is the ceiling of count divided by columns. Example: 8 questions give 6
 		// columns and (7/6)+1 = 2 rows.
-		int numHighMax = ((questionsCount - 1) / numMinMax) + 1;
+		int rows = ((questionsCount - 1) / cols) + 1;
 		float cellSize = 130;
 		
-		for (int i2 = 0; i2 < questionsCount; i2++) {
-			int i = i2 % numMinMax;
-			int j = i2 / numMinMax;
+		for (int index = 0; index < questionsCount; index++) {
+			int i = index % cols;
+			int j = index / cols;
 			
-			Go.SetParentAtZero(questions[i2].gameObject, "questionsBox");
+			Go.SetParentAtZero(questions[index].gameObject, "questionsBox");
 			// The draggable question icons sit at z -2, in front of the answers at -1, so a
 			// dragged icon is drawn above its target.
-			Go.SetZ(questions[i2].gameObject,-2);
-			TableLayoutManager.SetPosition_Deprecated (questions[i2].gameObject
+			Go.SetZ(questions[index].gameObject,-2);
+			TableLayoutManager.SetPosition_Deprecated (questions[index].gameObject
 									, j, i
-                                    , numMinMax, numHighMax, cellSize);
+                                    , cols, rows, cellSize);
 			
-			Go.SetParentAtZero(answers[i2].gameObject, "answersBox");
-			TableLayoutManager.SetPosition_Deprecated (answers[i2].gameObject
+			Go.SetParentAtZero(answers[index].gameObject, "answersBox");
+			TableLayoutManager.SetPosition_Deprecated (answers[index].gameObject
 									, j, i
-                                    , numMinMax, numHighMax, cellSize);
-			Go.SetZ(answers[i2].gameObject,-1);
+                                    , cols, rows, cellSize);
+			Go.SetZ(answers[index].gameObject,-1);
 		}
 	}
 	
@@ -139,29 +139,27 @@ public class MatchSage : Sage {
 		return Mathf.Min (12, level);
 	}
 
-	void AddOneQuestionAndAnswer (int i2) {
+	void AddOneQuestionAndAnswer (int index) {
 		Emitter emitter = GameObject.Find("iconEmitter").GetComponent<Emitter>();
-		// Despite the variable's name, this object becomes the answer: a non-draggable silhouette
-		// tinted black.
-		GameObject questionGameobject = emitter.GetOneWithRandomSprite().gameObject;
+		GameObject answerGameobject = emitter.GetOneWithRandomSprite().gameObject;
 		
-		MatchIcon answerMatchIcon = questionGameobject.GetComponent(typeof(MatchIcon)) as MatchIcon;
+		MatchIcon answerMatchIcon = answerGameobject.GetComponent(typeof(MatchIcon)) as MatchIcon;
 		answerMatchIcon.isAnswer = true;
 		(answerMatchIcon.GetComponent(typeof(Touchable))as Touchable)
 			.isDragable = false;
 		answers.Add(answerMatchIcon);
 
-		SpriteRenderer srr = questionGameobject.GetComponent<SpriteRenderer>();
-		srr.color = new Color(0, 0, 0, 1);
+		SpriteRenderer answerRenderer = answerGameobject.GetComponent<SpriteRenderer>();
+		answerRenderer.color = new Color(0, 0, 0, 1);
 		
 		// The second icon copies the first one's sprite, which keeps the pair matched even after
 		// the answer list is shuffled.
-		GameObject answerGameobject = emitter.GetOne().gameObject;
-		SpriteRenderer sr = answerGameobject.GetComponent<SpriteRenderer>();
-		sr.sprite = srr.sprite;
-		sr.color = new Color(1, 1, 1, 1);
+		GameObject questionGameobject = emitter.GetOne().gameObject;
+		SpriteRenderer questionRenderer = questionGameobject.GetComponent<SpriteRenderer>();
+		questionRenderer.sprite = answerRenderer.sprite;
+		questionRenderer.color = new Color(1, 1, 1, 1);
 
-		MatchIcon questionMatchIcon = (MatchIcon) answerGameobject.GetComponent(typeof(MatchIcon));
+		MatchIcon questionMatchIcon = (MatchIcon) questionGameobject.GetComponent(typeof(MatchIcon));
 		(questionMatchIcon.GetComponent(typeof(Touchable))as Touchable).isDragable = true; ;
 		
 		questionMatchIcon.isAnswer = false;

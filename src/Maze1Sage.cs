@@ -26,8 +26,7 @@ public class Maze1Sage : Sage {
 	public override bool IsRoundCompleted ()
 	{
 		// The round ends when no bonuses are left.
-		bool answer = Bonus.BonusesCount () <= 0f;
-		return answer;
+		return Bonus.BonusesCount () <= 0f;
 	}
 	public override int LevelsCount ()
 	{
@@ -98,14 +97,14 @@ public class Maze1Sage : Sage {
 	
 	public void CreateWalls (string parentName) {
 		hWall.GetComponent<Renderer>().sharedMaterial.color = GetRandomWallColor ();
-		float hhcs = mazeSkin.mazeParams.corridorSize / 2;
-		Vector3 hHHalf = new Vector3(hhcs, 0, 0);
-		Vector3 vHHalf = new Vector3(0, hhcs, 0);
+		float halfCorridor = mazeSkin.mazeParams.corridorSize / 2;
+		Vector3 hHHalf = new Vector3(halfCorridor, 0, 0);
+		Vector3 vHHalf = new Vector3(0, halfCorridor, 0);
 		// Horizontal walls are one corridor plus one wall thickness long, so neighbouring segments
 		// overlap at the corners.
-		Vector3 hvWarScale = new Vector3(mazeSkin.mazeParams.corridorSize+mazeSkin.mazeParams.wallSize
+		Vector3 hWallScale = new Vector3(mazeSkin.mazeParams.corridorSize+mazeSkin.mazeParams.wallSize
                                , mazeSkin.mazeParams.wallSize, 1);
-		Vector3 hvWalScale = new Vector3(mazeSkin.mazeParams.wallSize
+		Vector3 vWallScale = new Vector3(mazeSkin.mazeParams.wallSize
                                , mazeSkin.mazeParams.corridorSize+mazeSkin.mazeParams.wallSize, 1);
 	
 		// Each cell draws only its right and top walls. Bottom and left walls are drawn only on
@@ -122,25 +121,25 @@ public class Maze1Sage : Sage {
 			}
 			
 			if (cell.IsWallRight()) {
-				Fxy.CreateLine(vWall, parentName, (offset + hHHalf), hvWalScale,
+				Fxy.CreateLine(vWall, parentName, (offset + hHHalf), vWallScale,
 				               wallDescription + 'E');
 			}
 			
 			if (cell.IsWallUp()) {
-				Fxy.CreateLine(hWall, parentName, (offset + vHHalf), hvWarScale,
+				Fxy.CreateLine(hWall, parentName, (offset + vHHalf), hWallScale,
 				               wallDescription + 'N');				
 			}
 			
 			if (cell.IsWallDown()) {
 				if(cell.Location.y == 0) {
-					Fxy.CreateLine(hWall, parentName, (offset - vHHalf), hvWarScale,
+					Fxy.CreateLine(hWall, parentName, (offset - vHHalf), hWallScale,
 					               wallDescription + 'S');				
 				}
 			}
 			
 			if (cell.IsWallLeft()) {
 				if(cell.Location.x == 0) {
-					Fxy.CreateLine(vWall, parentName, (offset - hHHalf), hvWalScale,
+					Fxy.CreateLine(vWall, parentName, (offset - hHHalf), vWallScale,
 					               wallDescription + 'W');
 				}
 			}

@@ -41,17 +41,17 @@ public class MazeDriverB : MonoBehaviour, ITouchReceiver
 		
 		MazeGrid grid = App.app.sage.GetMazeGrid();
 		
-		MazeCell currentCell = grid.localPosToMazeCell(transform.localPosition);		
+		MazeCell heroCell = grid.localPosToMazeCell(transform.localPosition);		
 		// The target is raycast from the cell under the hero's current position, not from the
 		// currentCell field.
-		MazeCell destinyCell = currentCell.RaycastCell(wantsToDir); // najwazniejsza wlasciwosc mazedrivera
+		MazeCell destinyCell = heroCell.RaycastCell(wantsToDir); // najwazniejsza wlasciwosc mazedrivera
 				
 		// A vertical swipe whose target shares the hero's y, or a horizontal one sharing x, cannot
 		// move the hero. Any running tween is stopped.
-		bool ab = VectorUtil.IsVertical(wantsToDir) && transform.localPosition.y == destinyCell.cellPos().y;
-		ab |= VectorUtil.IsHorizontal(wantsToDir) && transform.localPosition.x == destinyCell.cellPos().x;
+		bool cannotMove = VectorUtil.IsVertical(wantsToDir) && transform.localPosition.y == destinyCell.cellPos().y;
+		cannotMove |= VectorUtil.IsHorizontal(wantsToDir) && transform.localPosition.x == destinyCell.cellPos().x;
 
-		if(ab) {
+		if(cannotMove) {
 			Destroy(tweeny);
 			return;
 		}
@@ -66,7 +66,7 @@ public class MazeDriverB : MonoBehaviour, ITouchReceiver
 		// fix stacks toward wall #ugliest-4move-code-trick-ever
 		if(destinyCell.cellPos().x != transform.localPosition.x)
 			if(destinyCell.cellPos().y != transform.localPosition.y)
-				destinyCell = currentCell;		
+				destinyCell = heroCell;		
 
 		// The tween is created once and then retargeted on every push. The hero keeps its own z.
 		if(tweeny == null) {
