@@ -25,7 +25,7 @@ public class Answer : MonoBehaviour {
 	/// Builds a plain answer from the ralvono prefab; it lives for one round.
 	/// </summary>
 	public static Answer InstantiateAnswer(string value) {
-		GameObject go = Instantiate(App.app.ralvono.prefabs.answer) as GameObject;
+		GameObject go = Instantiate(App.app.ralvono.prefabs.answer);
 		SageGo.MarkAsSageGo(go, SageGo.LiveLevel.Round);
 		Answer answer = go.GetComponent<Answer>();
 		answer.value = value;

@@ -117,7 +117,7 @@ public class AnswerBox : MonoBehaviour {
 		}
 	}
 
-	public void OnCorrectAnswer(AnswerBox ab, Answer a) {
+	public void OnCorrectAnswer(AnswerBox ab, Answer answer) {
 		App.app.GetComponent<AudioSource>().PlayOneShot (App.app.ralvono.sounds.correctMatch);
 		// The bonus is scaled by the timer's percentyl() result, and each correct match adds 10 to
 		// the timer.

@@ -86,7 +86,7 @@ public class MathForKidsSage : Sage
 
         // The highlighter is created once per Init and then only moved by ShowQuestion, so
         // ShowQuestion before Init would have nothing to move.
-        questionViewHighlighter = Instantiate(skin.questionViewHighlighter2) as GameObject;
+        questionViewHighlighter = Instantiate(skin.questionViewHighlighter2);
         SageGo.MarkAsSageGo(questionViewHighlighter, SageGo.LiveLevel.Sage);
         Go.SetParentGameObject(questionViewHighlighter, "playLeftColumn");
     }
@@ -379,12 +379,12 @@ public class MathForKidsSage : Sage
     }
 
     /// <summary>
-    /// Ceiling division for index of at least 1, e.g. 7 items in 3 columns gives (6/3)+1 = 3 rows;
+    /// Ceiling division for count of at least 1, e.g. 7 items in 3 columns gives (6/3)+1 = 3 rows;
     /// 0 items gives 1 row because of integer division toward zero.
     /// </summary>
-    public static int CalculateRows(int columns, int index)
+    public static int CalculateRows(int columns, int count)
     {
-        return ((index - 1) / columns) + 1;
+        return ((count - 1) / columns) + 1;
     }
 
     public void ShowMenuFor(TestSet testSet)

@@ -13,7 +13,7 @@ public class Piece : MonoBehaviour {
 	public static Piece InstantiatePiece(string value) {
 		// App.Init runs first because App.app is read on the next line.
 		App.Init ();
-		GameObject pieceTextGo = Instantiate(App.app.ralvono.prefabs.pieceText) as GameObject;
+		GameObject pieceTextGo = Instantiate(App.app.ralvono.prefabs.pieceText);
 		Go.SetParentGameObject(pieceTextGo, "pieces");
 		Piece piece = pieceTextGo.GetComponent(typeof(Piece)) as Piece;
 		piece.value = value;

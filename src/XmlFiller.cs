@@ -9,7 +9,7 @@ public class XmlFiller {
 	public static TestSet CreateTestSet(string rootTestSetId) {
 		XMLNode root = XmlWmTool.GetXmlNode(rootTestSetId);
 		XMLNode testSetNode = root.GetNode("ralvono.TestSet>0");
-		return ts(null, testSetNode);
+		return ReadTestSet(null, testSetNode);
 	}
 
 
@@ -17,7 +17,7 @@ public class XmlFiller {
 	/// Builds the tree depth first and gives each child its parent link. Missing subsets or tests
 	/// lists leave those lists empty.
 	/// </summary>
-	private static TestSet ts (TestSet parent, XMLNode testSetNode) {
+	private static TestSet ReadTestSet (TestSet parent, XMLNode testSetNode) {
 		TestSet testSet = new TestSet();
 		testSet.id = testSetNode.GetValue("@id");
 		testSet.name = testSetNode.GetValue("@name");
@@ -28,7 +28,7 @@ public class XmlFiller {
 			testSetNode.GetNodeList("subsets>0>ralvono.TestSet");
 		if (subsetNodes != null) {
 			foreach (XMLNode subsetNode in subsetNodes) {
-				testSet.subsets.Add(ts(testSet, subsetNode));
+				testSet.subsets.Add(ReadTestSet(testSet, subsetNode));
 			}
 		}
 		XMLNodeList tests = testSetNode.GetNodeList("tests>0>ralvono.Test");

@@ -46,22 +46,22 @@ namespace ralvono
 
         internal Vector2 toysCount()
         {
-            Vector2 r = new Vector2(0, 0);
+            Vector2 counts = new Vector2(0, 0);
             // content "3,4" gives 3 and 4 toys; content without a comma falls back to 2 and 2, and
             // non-numeric parts make int.Parse throw.
             int indexOfComma = content.IndexOf(",");
 
             if (indexOfComma >= 0)
             {
-                r.x = int.Parse(content.Substring(0, indexOfComma));
-                r.y = int.Parse(content.Substring(indexOfComma + 1));
+                counts.x = int.Parse(content.Substring(0, indexOfComma));
+                counts.y = int.Parse(content.Substring(indexOfComma + 1));
             } else
             {
-                r.x = 2;
-                r.y = 2;
+                counts.x = 2;
+                counts.y = 2;
             }
 
-            return r;
+            return counts;
         }
     }
 }

@@ -50,10 +50,9 @@ public class AnswerView : MonoBehaviour {
 	/// </summary>
 	void CheckShortcuts(){
 		touchable = GetComponent<Touchable>();
-		Component[] srs = GetComponentsInChildren<SpriteRenderer>(true)
+		SpriteRenderer[] srs = GetComponentsInChildren<SpriteRenderer>(true)
 		;
-		foreach(Component c in srs){
-			SpriteRenderer sr = c as SpriteRenderer;
+		foreach(SpriteRenderer sr in srs){
 			if (sr.name == "background"){
 				background = sr;
 			} else if (sr.name == "toy1"){
@@ -62,9 +61,8 @@ public class AnswerView : MonoBehaviour {
 				toy2 = sr;
 			}
 		}
-		Component[] tms = GetComponentsInChildren<TextMesh>(true);
-		foreach(Component c in tms){
-			TextMesh tm = c as TextMesh;
+		TextMesh[] tms = GetComponentsInChildren<TextMesh>(true);
+		foreach(TextMesh tm in tms){
 			if (tm.name == "text1"){
 				text1 = tm;
 			} else if (tm.name == "text2"){
@@ -137,7 +135,7 @@ public class AnswerView : MonoBehaviour {
             TableLayoutManager.SetPosition(text2.gameObject, 1, 1, 2, 2, vCellSize);
 		}
 		if (answer.question.test.IsVisualType("toy-1")){
-			text1.characterSize = 6f;
+			text1.characterSize = mediumCharacterSize;
 			Go.SetActive(toy1.gameObject, true);
             Go.SetActive(toy2.gameObject, false);
 			Go.SetActive(text1.gameObject, true);

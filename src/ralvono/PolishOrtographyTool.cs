@@ -28,56 +28,56 @@ namespace ralvono
 		
 
 		public static TestSet DynamicTestSet (string testSetId) {
-			TestSet ts = new TestSet();
-			ts.id = "noId";
-			ts.name = "dynamic";
-			ts.ord = "1";
-			ts.parent = null;
+			TestSet testSet = new TestSet();
+			testSet.id = "noId";
+			testSet.name = "dynamic";
+			testSet.ord = "1";
+			testSet.parent = null;
 			// Lesson counts must fit the word lists. 9 u-ó lessons at 8 words each need 72 words
 			// with u and 72 with ó. 9 rz lessons need 63 rz, 63 ż and 18 sz words. 8 h-ch lessons
 			// need 64 of each.
-			Add6TestSets(ts, 9, 0, "u-ó", ValuesU);
-			Add6TestSets(ts, 9, 1, "ż-rz-sz", ValuesRZ);
-			Add6TestSets(ts, 8, 2, "h-ch", ValuesH);
-			Add6TestSets(ts, 7, 3, "ą-om-ę-em", ValuesAOn);
+			AddTestSet(testSet, 9, 0, "u-ó", ValuesU);
+			AddTestSet(testSet, 9, 1, "ż-rz-sz", ValuesRZ);
+			AddTestSet(testSet, 8, 2, "h-ch", ValuesH);
+			AddTestSet(testSet, 7, 3, "ą-om-ę-em", ValuesAOn);
 
-			return ts;
+			return testSet;
 		}
 
 		/// <summary>
 		/// Adds one child set with howMuch lessons, and lesson i uses word slice i. Only an index
 		/// of 10000 or more gets fullVersion, so with these counts every lesson is free.
 		/// </summary>
-		private static void Add6TestSets(TestSet parent, int howMuch, int ord, string p, string answerValues) {
-			TestSet ds = new TestSet();
-			ds.id = "noId";
-			ds.name = p;
-			ds.ord = ord.ToString();
-			ds.parent = parent;
-			parent.subsets.Add(ds);
+		private static void AddTestSet(TestSet parent, int howMuch, int ord, string name, string answerValues) {
+			TestSet childSet = new TestSet();
+			childSet.id = "noId";
+			childSet.name = name;
+			childSet.ord = ord.ToString();
+			childSet.parent = parent;
+			parent.subsets.Add(childSet);
 			string productId = "free";
 			for (int i = 0; i < howMuch; i++) {
 				productId = i < 10000 ? "free" : "fullVersion";
-				// The id, for example "u-ó0", keys the saved best and last scores, so renaming p
+				// The id, for example "u-ó0", keys the saved best and last scores, so renaming a set
 				// loses earlier results.
-				Test t = new Test(p+i.ToString());
+				Test t = new Test(name+i.ToString());
 				t.ord = i.ToString();
-				t.testSet = ds;
+				t.testSet = childSet;
 				t.name = "lekcja " + (i + 1);
 				t.sageParams = "PolishOrtography";
 				t.answerValues = answerValues;
 				t.dynamicStatementSet = new StatementSet();
 				// For "rz;sz;ż" the statements are rz, sz and ż. GetStatementSet returns this set
 				// instead of reading XML.
-				string[] abc = answerValues.Split(';');
-				foreach (var s in abc) {
+				string[] choices = answerValues.Split(';');
+				foreach (var s in choices) {
 					t.dynamicStatementSet.statements.Add(s);
 				}
 				t.level = i;
 				t.visualType = Test.questionMark;
 				t.productId = productId;
 
-				ds.tests.Add(t);
+				childSet.tests.Add(t);
 			}
 		}
 
@@ -122,7 +122,7 @@ namespace ralvono
 			}
 			// Each count is divided by the words one lesson takes from that list, which gives the
 			// lessons it can feed. For example, 80 u words give 10.
-			Debug.Log("u: "+uWords.Count+"(8: "+((float)uWords.Count/(float)8)+") ó: "+oWords.Count+"(8: "+((float)oWords.Count/(float)8)+") h: "+hWords.Count+"(8: "+((float)hWords.Count/(float)8)+") ch: "+chWords.Count+"(8: "+((float)chWords.Count/(float)8)+") sz: "+szWords.Count+"("+((float)szWords.Count/(float)2)+") ż: "+zWords.Count+"(7: "+((float)zWords.Count/(float)7)+") rz: "+rzWords.Count+"(7: "+((float)rzWords.Count/(float)7)+")");
+			Debug.Log("u: "+uWords.Count+"(8: "+((float)uWords.Count/8)+") ó: "+oWords.Count+"(8: "+((float)oWords.Count/8)+") h: "+hWords.Count+"(8: "+((float)hWords.Count/8)+") ch: "+chWords.Count+"(8: "+((float)chWords.Count/8)+") sz: "+szWords.Count+"("+((float)szWords.Count/2)+") ż: "+zWords.Count+"(7: "+((float)zWords.Count/7)+") rz: "+rzWords.Count+"(7: "+((float)rzWords.Count/7)+")");
 		}
 
 		/// <summary>
@@ -153,11 +153,11 @@ namespace ralvono
 			IList<string> newWords = new List<string>();
 			if (ValuesU.Equals(test.answerValues)) {
 				// Level 2 takes indices 16 to 23 from both lists. A list that is too short throws.
-				int level = test.level * 8;
-				for (var i = level; i < level + 8; i++) {
+				int firstIndex = test.level * 8;
+				for (var i = firstIndex; i < firstIndex + 8; i++) {
 					newWords.Add(uWords[i]);
 				}
-				for (var i = level; i < level + 8; i++) {
+				for (var i = firstIndex; i < firstIndex + 8; i++) {
 					newWords.Add(oWords[i]);
 				}
 			}
@@ -167,11 +167,11 @@ namespace ralvono
 			}
 			
 			if (ValuesRZ.Equals(test.answerValues)) {
-				int level = test.level * 7;
-				for (var i = level; i < level + 7; i++) {
+				int firstIndex = test.level * 7;
+				for (var i = firstIndex; i < firstIndex + 7; i++) {
 					newWords.Add(rzWords[i]);
 				}
-				for (var i = level; i < level + 7; i++) {
+				for (var i = firstIndex; i < firstIndex + 7; i++) {
 					newWords.Add(zWords[i]);
 				}
 				for (var i = test.level * 2; i < test.level * 2 + 2; i++) {
@@ -180,11 +180,11 @@ namespace ralvono
 			}
 		
 			if (ValuesH.Equals(test.answerValues)) {
-				int level = test.level * 8;
-				for (var i = level; i < level + 8; i++) {
+				int firstIndex = test.level * 8;
+				for (var i = firstIndex; i < firstIndex + 8; i++) {
 					newWords.Add(hWords[i]);
 				}
-				for (var i = level; i < level + 8; i++) {
+				for (var i = firstIndex; i < firstIndex + 8; i++) {
 					newWords.Add(chWords[i]);
 				}
 			}
@@ -294,12 +294,12 @@ namespace ralvono
 		}
 
 		/// <summary>
-		/// Hides the first occurrence of p, so ("góra", "ó") gives "g?ra". p must be in word,
+		/// Hides the first occurrence of letters, so ("góra", "ó") gives "g?ra". letters must be in word,
 		/// otherwise IndexOf returns -1 and Substring throws. Callers test Contains first.
 		/// </summary>
-		private static string ZrobPytanie(string word, string p) {
-			int i = word.IndexOf(p);
-			return word.Substring(0, i) + "?" + word.Substring(i+p.Length);
+		private static string ZrobPytanie(string word, string letters) {
+			int i = word.IndexOf(letters);
+			return word.Substring(0, i) + "?" + word.Substring(i+letters.Length);
 		}
 
 		/// <summary>

@@ -43,9 +43,8 @@ public class QuestionView : MonoBehaviour {
 	/// </summary>
 	internal void Hide(){
 		GameObject playRightColumn = GameObject.Find("playRightColumn");
-		Component[] answersViewEmitted = playRightColumn.GetComponentsInChildren<EmittedGo>(true);
-		foreach(Component c in answersViewEmitted){
-			EmittedGo emittedGo = c as EmittedGo;
+		EmittedGo[] answersViewEmitted = playRightColumn.GetComponentsInChildren<EmittedGo>(true);
+		foreach(EmittedGo emittedGo in answersViewEmitted){
 			if (emittedGo == null) {
 				continue;
 			}
@@ -143,11 +142,11 @@ public class QuestionView : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Returns the centre x that part a would have if the whole width sum were centred on 0,
+	/// Returns the centre x that a part of that width would have if the whole width sum were centred on 0,
 	/// measured from its left edge.
 	/// </summary>
-	float GetX(float sum, float a){
-		return (a - sum)/2;
+	float GetX(float sum, float width){
+		return (width - sum)/2;
 	}
 
 	AnswerView AddQuestionBubble(string text){

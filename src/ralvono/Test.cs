@@ -61,12 +61,12 @@ namespace ralvono
 		/// <summary>
 		/// best only rises and is not rewritten on a tie. last is always overwritten.
 		/// </summary>
-		public void SaveHiScores (float p) {
-			if (bestResult < p) {
-				bestResult = p;
+		public void SaveHiScores (float result) {
+			if (bestResult < result) {
+				bestResult = result;
 				Preferences.SetFloat(bestKey(), bestResult);
 			}
-			lastResult = p;
+			lastResult = result;
 			Preferences.SetFloat(lastKey(), lastResult);
 		}
 
@@ -84,8 +84,8 @@ namespace ralvono
 			return "#soon".Equals(productId);
 		}
 
-		internal bool IsVisualType(string p) {
-			return p.Equals(visualType);
+		internal bool IsVisualType(string type) {
+			return type.Equals(visualType);
 		}
 
 		/// <summary>
