@@ -24,7 +24,7 @@ public class BalloonsTool {
         // 500.
         int vertDir = dir == Vector3.up ? 1 : -1;
         balloon.transform.parent = OneScreen.os.transform;
-        float hw = CameraTool.OrgohraphicWidthSize();
+        float hw = CameraTool.OrthographicWidthSize();
         float x = UnityEngine.Random.Range(-hw, hw);
         float y = UnityEngine.Random.Range(-512 * vertDir, -1024 * vertDir);
         Go.SetLocalXY(balloon.gameObject, x, y);

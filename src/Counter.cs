@@ -66,13 +66,11 @@ public class Counter : MonoBehaviour {
 
         App.Init();
 
-    	Component[] counters = App.app.rootGo.GetComponentsInChildren<Counter>(true);
-		foreach (Component c in counters) {
-			if (c == null) {
+    	Counter[] counters = App.app.rootGo.GetComponentsInChildren<Counter>(true);
+		foreach (Counter counter in counters) {
+			if (counter == null) {
 				continue;
 			}
-
-			Counter counter = c as Counter;
 
             counter.SendClearToListeners();
             counter.ReadListeners();
@@ -223,19 +221,19 @@ public class Counter : MonoBehaviour {
 
         if (valueToAdd != 0) {
 
-			float time = bufferTime * addingValuePerSecond;
+			float step = bufferTime * addingValuePerSecond;
 
 			// When the remaining step is no larger than this batch, it finishes exactly and rounds,
 			// e.g. 3 left against a step of 5 lands on value+3.
-			if (Mathf.Abs(valueToAdd) <= Mathf.Abs(time)) {
+			if (Mathf.Abs(valueToAdd) <= Mathf.Abs(step)) {
 
 				SetValue(Mathf.Round(value + valueToAdd));
 				valueToAdd = 0;
 
 			} else {
 
-				SetValue(value + time);
-				valueToAdd = valueToAdd - time;
+				SetValue(value + step);
+				valueToAdd = valueToAdd - step;
 
 			}
 

@@ -43,7 +43,7 @@ public class Emitter : MonoBehaviour {
 
 	public bool stopped=true;
 
-	private int i;
+	private int nameNumber;
 	public string eventOnBackAll; //set empty for not generate
 
 	public static void ReloadAllEmittersSprites() {
@@ -109,8 +109,7 @@ public class Emitter : MonoBehaviour {
 		// Keeps a 40 unit margin inside each edge, e.g. width 600 gives x in -260..260.
 		float x = maxX / 2 - 40;
 		float y = maxY / 2 - 40;
-		Vector3 result = new Vector3(Random.Range(-x, x), Random.Range(-y, y), prefab.transform.position.z);
-		return result;
+		return new Vector3(Random.Range(-x, x), Random.Range(-y, y), prefab.transform.position.z);
 	}
 
 	public void Update() {
@@ -191,13 +190,13 @@ public class Emitter : MonoBehaviour {
 		FullClear(pool);
 	}
 
-	private static void FullClear(List<EmittedGo> par) {
-		foreach(EmittedGo go in par) {
+	private static void FullClear(List<EmittedGo> emittedGos) {
+		foreach(EmittedGo go in emittedGos) {
 			if (go != null) {
 				Go.DestroyGameObject(go.gameObject);
 			}
 		}
-		par.Clear();
+		emittedGos.Clear();
 	}
 
 	internal void Play() {
@@ -258,7 +257,7 @@ public class Emitter : MonoBehaviour {
 	private void AddOneToPool() {
 		GameObject go = Go.InstantiateFromPrefab(this.prefab, parentName);
 		// Names get a running number, e.g. Star0, Star1.
-		go.name = prefab.name + i++;
+		go.name = prefab.name + nameNumber++;
 		EmittedGo emited = go.GetComponent<EmittedGo>();
 		if (emited == null) {
 			emited = go.AddComponent<EmittedGo>();

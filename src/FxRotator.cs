@@ -4,7 +4,7 @@ public class FxRotator : MonoBehaviour {
 
 	public Vector3 velocity;
 
-	private Vector3 hertz;
+	private Vector3 rotationAngles;
 
 	private float angle;
 
@@ -16,8 +16,8 @@ public class FxRotator : MonoBehaviour {
 	
 
 		// Velocity is degrees per second on each axis; the angles grow without wrapping.
-		hertz += Time.deltaTime * velocity;
+		rotationAngles += Time.deltaTime * velocity;
 
-		gameObject.transform.rotation = Quaternion.Euler(hertz);
+		gameObject.transform.rotation = Quaternion.Euler(rotationAngles);
 	}
 }

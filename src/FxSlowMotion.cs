@@ -42,12 +42,12 @@ public class FxSlowMotion : MonoBehaviour {
 		
 		// Moves the remaining distance divided by the time remaining before this frame, giving a
 		// linear arrival exactly when time ends.
-		float fx = Time.deltaTime/(currentTime + Time.deltaTime);
+		float fraction = Time.deltaTime/(currentTime + Time.deltaTime);
 
-		transform.position = transform.position + (destination - transform.position) * fx;
+		transform.position = transform.position + (destination - transform.position) * fraction;
 
-		fx = elapsedTime / fxTime;
+		fraction = elapsedTime / fxTime;
 		// Over the whole effect turns about 1131 degrees, roughly three spins.
-		transform.rotation = Quaternion.Euler(0, 0, fx*Mathf.PI * 360);
+		transform.rotation = Quaternion.Euler(0, 0, fraction*Mathf.PI * 360);
 	}
 }

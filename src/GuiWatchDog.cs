@@ -10,7 +10,7 @@ public class GuiWatchDog {
 
 	public static Vector3 GetWidthForGui() {
 		if (lastSize == Vector3.zero) {
-			lastSize = new Vector3(2 * CameraTool.OrgohraphicWidthSize(), 2 * Camera.main.orthographicSize, 0);
+			lastSize = new Vector3(2 * CameraTool.OrthographicWidthSize(), 2 * Camera.main.orthographicSize, 0);
 		}
 		return lastSize;
 	}
