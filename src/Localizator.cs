@@ -71,41 +71,41 @@ public class Localizator {
 	/// Text not starting with "#" is treated as final and left as it is, so calling this again
 	/// after translation does nothing.
 	/// </summary>
-	public static void CheckTextMesh(TextMesh a){
-		if(!a.text.StartsWith("#")){
+	public static void CheckTextMesh(TextMesh textMesh){
+		if(!textMesh.text.StartsWith("#")){
 			return;
 		}
-		String orgText=a.text;
+		String orgText=textMesh.text;
 		// Feature slots 0 to 4 show the matching full-version item and hide their parent when the
 		// list is too short; with an empty list all five parents are hidden and keep their key
 		// text.
 		if("#feature0".Equals(orgText)){
 			if(App.app.sage.fullVersionItems.Count>0){
-				a.text=App.app.sage.fullVersionItems[0];
+				textMesh.text=App.app.sage.fullVersionItems[0];
 			}
-			a.transform.parent.gameObject.SetActive(App.app.sage.fullVersionItems.Count>0);
+			textMesh.transform.parent.gameObject.SetActive(App.app.sage.fullVersionItems.Count>0);
 		}else if("#feature1".Equals(orgText)){
 			if(App.app.sage.fullVersionItems.Count>1){
-				a.text=App.app.sage.fullVersionItems[1];
+				textMesh.text=App.app.sage.fullVersionItems[1];
 			}
-			a.transform.parent.gameObject.SetActive(App.app.sage.fullVersionItems.Count>1);
+			textMesh.transform.parent.gameObject.SetActive(App.app.sage.fullVersionItems.Count>1);
 		}else if("#feature2".Equals(orgText)){
 			if(App.app.sage.fullVersionItems.Count>2){
-				a.text=App.app.sage.fullVersionItems[2];
+				textMesh.text=App.app.sage.fullVersionItems[2];
 			}
-			a.transform.parent.gameObject.SetActive(App.app.sage.fullVersionItems.Count>2);
+			textMesh.transform.parent.gameObject.SetActive(App.app.sage.fullVersionItems.Count>2);
 		}else if("#feature3".Equals(orgText)){
 			if(App.app.sage.fullVersionItems.Count>3){
-				a.text=App.app.sage.fullVersionItems[3];
+				textMesh.text=App.app.sage.fullVersionItems[3];
 			}
-			a.transform.parent.gameObject.SetActive(App.app.sage.fullVersionItems.Count>3);
+			textMesh.transform.parent.gameObject.SetActive(App.app.sage.fullVersionItems.Count>3);
 		}else if("#feature4".Equals(orgText)){
 			if(App.app.sage.fullVersionItems.Count>4){
-				a.text=App.app.sage.fullVersionItems[4];
+				textMesh.text=App.app.sage.fullVersionItems[4];
 			}
-			a.transform.parent.gameObject.SetActive(App.app.sage.fullVersionItems.Count>4);
+			textMesh.transform.parent.gameObject.SetActive(App.app.sage.fullVersionItems.Count>4);
 		}else{
-			a.text=translate(a.text);
+			textMesh.text=translate(textMesh.text);
 		}
 	}
 	

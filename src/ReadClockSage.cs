@@ -40,16 +40,16 @@ public class ReadClockSage : Sage {
 	}
 	
 	public override void OnDuplicate (GameObject original, Touchable touchable) {
-		Answer answerBoxViewCmp = touchable.GetComponent<Answer>();
-		if (answerBoxViewCmp != null) {
-			answerBoxViewCmp.SetAsJustDuplicated();
+		Answer answer = touchable.GetComponent<Answer>();
+		if (answer != null) {
+			answer.SetAsJustDuplicated();
 		}
 	}
 
 	public override void OnTouchUp (Swip swip) {
-		Answer answerBoxViewCmp = swip.touchable.GetComponent<Answer>();
-		if (answerBoxViewCmp != null) {
-			answerBoxViewCmp.OnEndDrag(swip);
+		Answer answer = swip.touchable.GetComponent<Answer>();
+		if (answer != null) {
+			answer.OnEndDrag(swip);
 		}
 	}
 	
@@ -57,12 +57,11 @@ public class ReadClockSage : Sage {
 		Counter.RefreshAllListeners();
 		// ustaw licznik
 		float seconds = GetTimeForLevel(level);
-		GameObject o = GameObject.Find("timeCounter");
-		Counter c = o.GetComponent(typeof(Counter)) as Counter;
-		c.SetValue(0);
+		Counter timeCounter = GameObject.Find("timeCounter").GetComponent(typeof(Counter)) as Counter;
+		timeCounter.SetValue(0);
 		float speed = 2;
-		c.SetValueToAdd(seconds, true, speed);
-		c.DataToUi();
+		timeCounter.SetValueToAdd(seconds, true, speed);
+		timeCounter.DataToUi();
 
 		// For example, 14:35 is 52500 seconds and gives the digits 1, 4, 3, 5. Below 10 hours the
 		// tens box is hidden.
@@ -153,7 +152,7 @@ public class ClockHand : MonoBehaviour, ICounterListener {
 	public void OnDataChange (Counter counter) {
 		// The hour hand turns 30 degrees per hour, and the minute hand 360 per 3600 seconds. 90 -
 		// deg turns clockwise-from-12 into Unity's angle, so 900 seconds gives 0 and points right.
-		float deg = type == Type.Hour ? counter.Hours() * 30 : (float) counter.value / 10;
+		float deg = type == Type.Hour ? counter.Hours() * 30 : counter.value / 10;
 		deg = 90 - deg;
 		
 		gameObject.transform.rotation = Quaternion.Euler(0, 0, deg);

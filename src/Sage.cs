@@ -30,7 +30,7 @@ using System.Collections.Generic;
       private App.State beforePauseState=App.State.GameInProgress;
       public float infoScreenSpriteGap=50;
       private App.State befourePauseState;
-      GameObject ps;
+      GameObject pauseScreen;
       public List<string> fullVersionItems;
 
       public EventTrigger eventTrigger;
@@ -259,8 +259,8 @@ using System.Collections.Generic;
         GameObject pauseButton=GameObject.Find("pauseBackButton");          
         // The pause button was moved under the camera; putting it back under the pause screen lets
         // it be destroyed together with it.
-        pauseButton.transform.parent=this.ps.transform;        
-        Go.DestroyGameObject(this.ps);
+        pauseButton.transform.parent=this.pauseScreen.transform;        
+        Go.DestroyGameObject(this.pauseScreen);
       }
 
       /// <summary>
@@ -268,8 +268,8 @@ using System.Collections.Generic;
       /// the same screen offset as the back button.
       /// </summary>
       public  void ShowPauseToResume(){
-        this.ps=Go.InstantiateFromPrefab(App.app.sage.sageSkin.pauseScreen,"MainCamera");
-        foreach(TextMesh t in this.ps.GetComponentsInChildren<TextMesh>(true)){
+        this.pauseScreen=Go.InstantiateFromPrefab(App.app.sage.sageSkin.pauseScreen,"MainCamera");
+        foreach(TextMesh t in this.pauseScreen.GetComponentsInChildren<TextMesh>(true)){
           Localizator.CheckTextMesh(t);
         }
         GameObject pauseButton=GameObject.Find("pauseBackButton");
@@ -313,11 +313,11 @@ using System.Collections.Generic;
         }else if("balloonView".Equals(touchable.tapEvent)){
           App.app.points.AddImmediately(5);
           App.app.CheckHighScores();
-          var emitterGo=touchable.gameObject.GetComponent<EmittedGo>();
+          var emittedGo=touchable.gameObject.GetComponent<EmittedGo>();
           // Both branches give 1, so the rate is always 1.
-          float rate=emitterGo.emitter.lives.Count<=1 ? 1 : 1;
+          float rate=emittedGo.emitter.lives.Count<=1 ? 1 : 1;
           this.balloonsParams.ConfettiFromSprite(touchable.gameObject.transform.position,rate);            
-          emitterGo.BackToEmitter();
+          emittedGo.BackToEmitter();
         }else if("goToHiScores".Equals(touchable.tapEvent)){
           GoToHiScores(touchable);
         }else if("goToMenu".Equals(touchable.tapEvent)){
@@ -328,8 +328,8 @@ using System.Collections.Generic;
       }
 
       public virtual void GoToMenu(Touchable touchable) {
-        if(this.ps!=null){   
-          Go.DestroyGameObject(this.ps);
+        if(this.pauseScreen!=null){   
+          Go.DestroyGameObject(this.pauseScreen);
         }
         Time.timeScale=1;        
         OneScreen.SetCameraAtScreen(App.screenTitleName);        
@@ -343,7 +343,7 @@ using System.Collections.Generic;
 
       public virtual void  GoToHiScores(Touchable touchable){
           this.hiScoreBoss.DataToUi();          
-          OneScreen.SetCameraAtScreen("screenHiScores");
+          OneScreen.SetCameraAtScreen(OneScreen.screenHiScores);
       }
 
       public virtual void OnDragStep(Swip swip){

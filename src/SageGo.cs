@@ -15,7 +15,7 @@ public class SageGo : MonoBehaviour {
 	}
 
   public static Box BoxForRound(string boxName, Vector3 pos, Vector3 area){  
-    return BoxForRound(App.app.skin.prefabs.box, boxName,pos,area,"screenPlay");
+    return BoxForRound(App.app.skin.prefabs.box, boxName,pos,area,OneScreen.screenPlay);
   }
 
   public static Box BoxForRound(string boxName, Vector3 pos, Vector3 area, string parentName){  
@@ -27,14 +27,14 @@ public class SageGo : MonoBehaviour {
   /// for the whole sage, not one round.
   /// </summary>
   public static Box BoxForRound(GameObject boxPrefab, string boxName, Vector3 pos, Vector3 area, string parentName){  
-    GameObject go=(GameObject)Object.Instantiate(boxPrefab);
+    GameObject go=Object.Instantiate(boxPrefab);
     go.name=boxName;
     Go.SetParentAtZero(go,parentName);
     MarkAsSageGo(go,SageGo.LiveLevel.Sage);
     go.transform.localPosition=pos;
     Box box=go.GetComponent(typeof(Box)) as Box;
     box.area=area;
-    box.boxFillGo=(GameObject)Object.Instantiate(App.app.skin.prefabs.boxFill);
+    box.boxFillGo=Object.Instantiate(App.app.skin.prefabs.boxFill);
     box.boxFillGo.transform.parent=box.transform;
     // The fill keeps the prefab's z so its draw depth relative to the box is kept.
     box.boxFillGo.transform.localPosition=new Vector3(0,0,App.app.skin.prefabs.boxFill.transform.localPosition.z) ;
@@ -93,9 +93,9 @@ public class SageGo : MonoBehaviour {
   /// Adds a new component on every call, so tagging an object twice gives it two SageGo components.
   /// </summary>
   public static SageGo MarkAsSageGo(GameObject go, LiveLevel liveTime, Emitter emitter){
-    SageGo soTip=go.AddComponent(typeof(SageGo)) as SageGo;
-    soTip.liveLevel=liveTime;
-    soTip.sourceEmitter=emitter;
-    return soTip;
+    SageGo sageGo=go.AddComponent(typeof(SageGo)) as SageGo;
+    sageGo.liveLevel=liveTime;
+    sageGo.sourceEmitter=emitter;
+    return sageGo;
   }
 }

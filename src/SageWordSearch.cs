@@ -36,12 +36,12 @@ public class SageWordSearch : Sage {
         GameObject.Find(Sage.sageStuffGoName).transform.localPosition = new Vector3(0, 300, 0);
       
  		// Labels are placed in a 1x2 grid across a 600x100 area, at index 0 and then index 1.
- 		Piece a = Piece.CreateOnePatternAnswer(SageGo.LiveLevel.Round, Answer.ansersAreaGoName, 0, "tomato", 1, 2, 600, 100, 0f);
-        a.SetAsLabel();
- 		Go.SetColor(a.gameObject, App.app.sage.sageColors.answerPredefined);
-        a = Piece.CreateOnePatternAnswer(SageGo.LiveLevel.Round, Answer.ansersAreaGoName, 1, "carrot", 1, 2, 600, 100, 0f);
-        a.SetAsLabel();
- 		Go.SetColor(a.gameObject, App.app.sage.sageColors.answerPredefined);
+ 		Piece label = Piece.CreateOnePatternAnswer(SageGo.LiveLevel.Round, Answer.ansersAreaGoName, 0, "tomato", 1, 2, 600, 100, 0f);
+        label.SetAsLabel();
+ 		Go.SetColor(label.gameObject, App.app.sage.sageColors.answerPredefined);
+        label = Piece.CreateOnePatternAnswer(SageGo.LiveLevel.Round, Answer.ansersAreaGoName, 1, "carrot", 1, 2, 600, 100, 0f);
+        label.SetAsLabel();
+ 		Go.SetColor(label.gameObject, App.app.sage.sageColors.answerPredefined);
        
         int rows = 8;
         int columns = 8;

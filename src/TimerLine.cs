@@ -4,7 +4,7 @@ public class TimerLine : MonoBehaviour {
 
 	public bool horizontal;
 	public Vector3 initialLocalScale;
-	private int i;
+	private int frameCount;
 
 	void Awake() {
 
@@ -21,7 +21,7 @@ public class TimerLine : MonoBehaviour {
 
 		// Skips every twentieth frame, including the first, so the first real resize is on the
 		// second frame.
-		if (i++ % 20 == 0) {
+		if (frameCount++ % 20 == 0) {
 			return;
 		}
 

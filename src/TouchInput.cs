@@ -63,8 +63,8 @@ public class TouchInput : MonoBehaviour {
             swip.UpdatePosition(Input.mousePosition);
         }
         else {
-            Swip swip2 = SwipForFingerId(0, false);
-            swip2.End(Input.mousePosition);          
+            Swip swip = SwipForFingerId(0, false);
+            swip.End(Input.mousePosition);          
         }
     }
     
@@ -179,8 +179,8 @@ public class Swip
             touchable.swip = null;
             GameObject origin = touchable.gameObject;
             GameObject prefabToInstance = touchable.onTouchDownDuplicatePrefab == null ? touchable.gameObject : touchable.onTouchDownDuplicatePrefab;
-            GameObject go2 = (GameObject)GameObject.Instantiate(prefabToInstance, touchable.transform.position, Quaternion.identity);
-            touchable = go2.GetComponent<Touchable>();
+            GameObject duplicate = (GameObject)GameObject.Instantiate(prefabToInstance, touchable.transform.position, Quaternion.identity);
+            touchable = duplicate.GetComponent<Touchable>();
             touchable.swip = this;
 
             App.app.sage.OnDuplicate(origin, touchable);

@@ -27,23 +27,23 @@ public class Toucher : MonoBehaviour {
 
 	
 	public Touchy TouchyForFingerId(int fingerId, bool isBegin) {
-        Touchy foundSwip =  null;
+        Touchy foundTouchy =  null;
         foreach(Touchy touchy in touchies) {
             if(touchy.fingerId == fingerId) {
-                foundSwip = touchy;
+                foundTouchy = touchy;
                 break;
             }
         }
-        if(isBegin && foundSwip != null) {
-            touchies.Remove(foundSwip);
-            foundSwip = null;
+        if(isBegin && foundTouchy != null) {
+            touchies.Remove(foundTouchy);
+            foundTouchy = null;
         }
 
-        if(foundSwip == null) {
-            foundSwip = new Touchy(this, fingerId);
-            touchies.Add(foundSwip);
+        if(foundTouchy == null) {
+            foundTouchy = new Touchy(this, fingerId);
+            touchies.Add(foundTouchy);
         }
-        return foundSwip;
+        return foundTouchy;
     }
 
 	void Update ()
@@ -52,9 +52,9 @@ public class Toucher : MonoBehaviour {
 		for(int i = 0; i < touchCount; i ++)
 		{
 			Touch touch = Input.GetTouch(i);
-		    Touchy swip = TouchyForFingerId(touch.fingerId, touch.phase == TouchPhase.Began);
-			if(!swip.UpdateTouch(touch)) {
-                RemoveTouchy(swip);
+		    Touchy touchy = TouchyForFingerId(touch.fingerId, touch.phase == TouchPhase.Began);
+			if(!touchy.UpdateTouch(touch)) {
+                RemoveTouchy(touchy);
             }
 		}
         if(!touchDetected) {
@@ -73,16 +73,16 @@ public class Toucher : MonoBehaviour {
                 mouseClickNo ++;
                 mouseIsDown = true;
             }
-            Touchy swip = TouchyForFingerId(mouseClickNo, false);
-            swip.TouchDown(Input.mousePosition);
+            Touchy touchy = TouchyForFingerId(mouseClickNo, false);
+            touchy.TouchDown(Input.mousePosition);
         }
         else {
             if(!mouseIsDown) {
                 return;
             }
             mouseIsDown = false;
-            Touchy swip2 = TouchyForFingerId(mouseClickNo, false);               
-            swip2.TouchUp(Input.mousePosition);
+            Touchy touchy = TouchyForFingerId(mouseClickNo, false);               
+            touchy.TouchUp(Input.mousePosition);
         }
     }
     
