@@ -53,11 +53,11 @@ public class BlocksSage : Sage
     public int screensOnTitleCount = 4;
     public void ShowPreviewsOnTitleScreen()
     {
-        // Pages hold 4 levels. Example: currentLevel 13 gives page 3, so firstLevel = 4*3 % 36 = 12 and
-        // the previews show levels 12 to 15.
+        // Pages hold 4 levels. Example: currentLevel 13 gives page 3, so firstLevel = 4*3 % 36 = 12
+        // and the previews show levels 12 to 15.
         int pageIdx = this.currentLevel / this.screensOnTitleCount;
-        // * binds before %, so this is (4*pageIdx) % 36. firstLevel is always a multiple of 4, at most 32,
-        // so firstLevel+3 never passes 35 while screensOnTitleCount is 4 and levelsCount is 36.
+        // * binds before %, so this is (4*pageIdx) % 36. firstLevel is always a multiple of 4, at most
+        // 32, so firstLevel+3 never passes 35 while screensOnTitleCount is 4 and levelsCount is 36.
         int firstLevel = this.screensOnTitleCount* pageIdx %  BlocksSage.levelsCount;
         this.levelBoss.levelsMetadata[firstLevel].FillGo("preview0Blocks", false, firstLevel);
         this.levelBoss.levelsMetadata[firstLevel + 1].FillGo("preview1Blocks", false, firstLevel + 1);
